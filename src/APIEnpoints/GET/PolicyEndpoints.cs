@@ -1,0 +1,34 @@
+namespace PelneFen.APIEnpoints.GET
+{
+    /// <summary>
+    /// These use the "mobilewebservice" base without "V2", while ProductEndpoints has properties
+    /// with the same names on the V2 base.
+    /// </summary>
+    public  class PolicyEndpoints 
+{
+    private const string Host = "https://eportal.insurer.example/mobilewebservice/";
+
+
+    public static string ConfirmPolicyUrl
+    {
+        // There is no status segment here, unlike ProductEndpoints.ConfirmPolicyUrl, which ends in
+        // "/CONFIRMED".
+        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/confirm"; }
+    }public static string CustomerPoliciesUrl
+    {
+        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/customer"; }
+    }public static string PaymentHistoryUrl
+    {
+        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/payment/history"; }
+    }public static string CheckPaymentUrl
+    {
+        get { return "https://eportal.insurer.example/mobilewebservice/api/payment/check"; }
+    }public static string PaymentLogUrl
+    {
+        // The path is "payment/log", while ProductEndpoints.PaymentLogUrl uses
+        // "policypayment/log".
+        get { return "https://eportal.insurer.example/mobilewebservice/api/payment/log"; }
+    }
+}
+
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace PelneFen.CustomControls
+{
+    public class CustomEditor : Editor
+    {
+        public CustomEditor()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace PelneFen.Models.Entities
+{
+    /// <summary>
+    /// Travel quote linked to a header through TQ_QH_SYS_ID.
+    /// </summary>
+    public class INS_TRAVEL_QUOTE
+    {
+        public int TQ_SYS_ID { get; set; }
+        public string TQ_DESTINATION { get; set; }
+        /// <summary>
+        /// Not nullable, unlike TR_TRAVELLERS in INS_TRAVEL_RISK, so copying from there needs a
+        /// default for null.
+        /// </summary>
+        public int TQ_NO_TRAVELING { get; set; }
+        public int TQ_QH_SYS_ID { get; set; }
+        public string TQ_CRTE_BY { get; set; }
+        public DateTime TQ_CRTE_DATE { get; set; }
+        public string TQ_MOD_BY { get; set; }
+        public DateTime TQ_MOD_DATE { get; set; }
+        public string TQ_STATUS { get; set; }
+        public string TQ_OCCUPATION { get; set; }
+
+        public virtual INS_QUOTE_HEADER INS_QUOTE_HEADER { get; set; }
+    }
+}

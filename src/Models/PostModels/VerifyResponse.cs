@@ -1,0 +1,10 @@
+using Plugin.Settings.Abstractions;
+using PelneFen.Models.Entities;
+
+namespace PelneFen.Models.PostModels
+{
+    public class VerifyResponse
+    {
+        public bool state { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PelneFen.Validation
+{
+    public class DeliveryValidator
+    {
+        public DeliveryValidator()
+        {
+
+        }
+
+    }
+}
