@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
-using Microsoft.AppCenter.Analytics;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
 using PelneFen.ViewModels;

@@ -42,7 +42,7 @@ namespace PelneFen.Validation
 
             RuleFor(motorPremium => motorPremium.vehicalVal)
                 .NotEmpty().WithMessage("Please enter your vehicle's value")
-                .When(a => a.product != "MOTOR THIRD PARTY ONLY ");
+                .When(a => a.product != "MOTOR THIRD PARTY ONLY");
 
             RuleFor(motorPremium => motorPremium.seatingCapacity)
                 .NotEmpty().WithMessage("Please enter the no. of seats in your vehicle");

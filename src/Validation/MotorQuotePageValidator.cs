@@ -24,9 +24,8 @@ namespace PelneFen.Validation
             RuleFor(motorPremium => motorPremium.product).NotEmpty().WithMessage("Please select a product");
             RuleFor(motorPremium => motorPremium.riskType).NotEmpty().WithMessage("Please select a vehicle usage");
             RuleFor(motorPremium => motorPremium.currency).NotEmpty().WithMessage("Please select a currency");
-            // The vehicle value is only required when the product string differs from this exact
-            // text, trailing space included.
-            RuleFor(motorPremium => motorPremium.vehicalVal).NotEmpty().WithMessage("Please enter your vehicle's value").When(a => a.product != "MOTOR THIRD PARTY ONLY ");
+            // The vehicle value is not required for third party only cover.
+            RuleFor(motorPremium => motorPremium.vehicalVal).NotEmpty().WithMessage("Please enter your vehicle's value").When(a => a.product != "MOTOR THIRD PARTY ONLY");
             // The start date must fall after this moment minus one day, so a date picked today
             // passes even though it holds midnight.
             RuleFor(motorPremium => motorPremium.startDate).NotEmpty().WithMessage("Please select a start date")

@@ -31,7 +31,6 @@ namespace PelneFen.ViewModels
     {  
 
         private FileData file;
-        RestSharp.Serializers.JsonSerializer jsonSerializer;
         private ClaimsPostReturnJson<SaveClaimReturnJson> _claimsPostReturnJson;
         private bool _fileListIsVisible;
         private string _selectedIndex;
@@ -329,7 +328,7 @@ namespace PelneFen.ViewModels
                         if (status == PermissionStatus.Granted)
                         {
                             //upload claim files
-                            RestClient client = new RestClient();
+                            RestSharp.RestClient client = new RestSharp.RestClient();
                             client.BaseUrl = new Uri(ProductEndpoints.ClaimFilesUploadUrl);
                             var request = new RestRequest(Method.POST);
                             // The upload is tied to the claim through the id the save call

@@ -19,6 +19,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Delivery = PelneFen.Models.GetModels.Delivery;
 
 namespace PelneFen.ViewModels
 {
@@ -260,7 +261,7 @@ namespace PelneFen.ViewModels
                                 await apm.PushAsync(new CheckoutPage(Invoice));
                                 break;
                             case Device.iOS:
-                                PopoutHelper.Instance.CheckoutPopupIOS("https://app.slydepay.com/orderformpage/pay?paytoken=" + Invoice.result.payToken);
+                                PopoutHelper.Instance.CheckoutPopupIOS(APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "orderformpage/pay?paytoken=" + Invoice.result.payToken);
                                 break;
                         }
                     }
@@ -275,7 +276,7 @@ namespace PelneFen.ViewModels
                                 await apm.PushAsync(new CheckoutPage(Invoice));
                                 break;
                             case Device.iOS:
-                                PopoutHelper.Instance.CheckoutPopupIOS("https://app.slydepay.com/orderformpage/pay?paytoken=" + Invoice.result.payToken);
+                                PopoutHelper.Instance.CheckoutPopupIOS(APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "orderformpage/pay?paytoken=" + Invoice.result.payToken);
                                 break;
                         }
                     }

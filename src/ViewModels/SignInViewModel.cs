@@ -12,7 +12,7 @@ using Xamarin.Forms;
 using PelneFen.Validation;
 using PelneFen.Views;
 using PelneFen.Helpers;
-using static PelneFen.Models.PostModels;
+using PelneFen.Models.PostModels;
 using PelneFen.Services.Post;
 
 namespace PelneFen.ViewModels
@@ -159,8 +159,8 @@ namespace PelneFen.ViewModels
             }
         }
 
-        OldUser.OldUserJson _oldUser = new OldUser.OldUserJson();
-        public OldUser.OldUserJson OldUser
+        Models.OldUser.OldUserJson _oldUser = new Models.OldUser.OldUserJson();
+        public Models.OldUser.OldUserJson OldUser
         {
             get { return _oldUser; }
             set
@@ -170,8 +170,8 @@ namespace PelneFen.ViewModels
             }
         }
 
-        PostModels.UserMigrationJson _userMigration = new PostModels.UserMigrationJson();
-        public PostModels.UserMigrationJson UserMigration
+        UserMigrationJson _userMigration = new UserMigrationJson();
+        public UserMigrationJson UserMigration
         {
             get { return _userMigration; }
             set
@@ -345,7 +345,7 @@ namespace PelneFen.ViewModels
                             //User could be an old client, try getting it.
                             _oldUser.emailOrMobile = _signInData.userName;
 
-                            OldUser.OldUserResponse oldUser = new OldUser.OldUserResponse();
+                            Models.OldUser.OldUserResponse oldUser = new Models.OldUser.OldUserResponse();
 
                             oldUser = await signInService.CheckUser(_oldUser);
 

@@ -80,7 +80,7 @@ namespace PelneFen.ViewModels
             IsBusy = false;
             string token = InvoiceResponse.result.payToken;
 
-            var url = "https://app.slydepay.com/paylive/detailsnew.aspx?pay_token=" + token;
+            var url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "paylive/detailsnew.aspx?pay_token=" + token;
             Url = url;
         }
     }

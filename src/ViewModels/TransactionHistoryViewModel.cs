@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using PelneFen.Helpers;
+using PelneFen.Models;
 using PelneFen.Models.Entities;
 using PelneFen.Services;
 using PelneFen.Services.Get;

@@ -5,6 +5,7 @@ using PelneFen.ViewModels;
 using Syncfusion.SfPicker.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using SelectionChangedEventArgs = Syncfusion.SfPicker.XForms.SelectionChangedEventArgs;
 
 namespace PelneFen.Views {
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,5 +1,4 @@
 using PelneFen.CustomControls;
-using PelneFen.Resx;
 using PelneFen.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

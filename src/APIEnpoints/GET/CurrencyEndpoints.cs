@@ -6,21 +6,21 @@ namespace PelneFen.APIEnpoints.GET
     /// </summary>
     public  class CurrencyEndpoints 
 {
-    private const string Host = "http://192.168.0.102:1000/";
+    private static string Host => ServerSetting.Host("http://192.168.0.102:1000/");
 
     public static string GetCurrencyUrl
     {
         // The path segment is "currency", while ProductEndpoints.GetCurrencyUrl uses "currencies".
-        get { return "http://192.168.0.102:1000/api/currency/lov"; }
+        get { return Host + "api/currency/lov"; }
     }public static string GetPoliciesUrl
     {
-        get { return "http://192.168.0.102:1000/api/Policy/"; }
+        get { return Host + "api/Policy/"; }
     }public static string GetQuoteUrl
     {
-        get { return "http://192.168.0.102:1000/api/Quote/"; }
+        get { return Host + "api/Quote/"; }
     }public static string GetPaymentUrl
     {
-        get { return "http://192.168.0.102:1000/api/payment/option"; }
+        get { return Host + "api/payment/option"; }
     } 
 
 

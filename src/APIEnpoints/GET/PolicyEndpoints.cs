@@ -6,28 +6,28 @@ namespace PelneFen.APIEnpoints.GET
     /// </summary>
     public  class PolicyEndpoints 
 {
-    private const string Host = "https://eportal.insurer.example/mobilewebservice/";
+    private static string Host => ServerSetting.Host("https://eportal.insurer.example/mobilewebservice/");
 
 
     public static string ConfirmPolicyUrl
     {
         // There is no status segment here, unlike ProductEndpoints.ConfirmPolicyUrl, which ends in
         // "/CONFIRMED".
-        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/confirm"; }
+        get { return Host + "api/policy/confirm"; }
     }public static string CustomerPoliciesUrl
     {
-        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/customer"; }
+        get { return Host + "api/policy/customer"; }
     }public static string PaymentHistoryUrl
     {
-        get { return "https://eportal.insurer.example/mobilewebservice/api/policy/payment/history"; }
+        get { return Host + "api/policy/payment/history"; }
     }public static string CheckPaymentUrl
     {
-        get { return "https://eportal.insurer.example/mobilewebservice/api/payment/check"; }
+        get { return Host + "api/payment/check"; }
     }public static string PaymentLogUrl
     {
         // The path is "payment/log", while ProductEndpoints.PaymentLogUrl uses
         // "policypayment/log".
-        get { return "https://eportal.insurer.example/mobilewebservice/api/payment/log"; }
+        get { return Host + "api/payment/log"; }
     }
 }
 

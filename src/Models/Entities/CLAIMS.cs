@@ -41,6 +41,11 @@ namespace PelneFen.Models.Entities
         public string branch { get; set; }
 
         /// <summary>
+        /// When the server recorded the claim.
+        /// </summary>
+        public DateTime createdDate { get; set; }
+
+        /// <summary>
         /// Display flag for the claim's frame, not claim data.
         /// </summary>
         public bool FrameHasShadow { get; set; }

@@ -13,7 +13,6 @@ using PelneFen.CustomControls;
 
 namespace PelneFen.Views.BuyPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BuyHomeOwnersPage : ContentPage
     {
         private decimal Total_SI;

@@ -13,10 +13,10 @@ using Syncfusion.SfPicker.XForms;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using SelectionChangedEventArgs = Syncfusion.SfPicker.XForms.SelectionChangedEventArgs;
 
 namespace PelneFen.Views.BuyPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BuyMotorPage : ContentPage
     {
         private void BindableObject_OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

@@ -22,7 +22,6 @@ using Xamarin.Forms.Xaml;
 
 namespace PelneFen.Views.BuyPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BuyMotorPage : ContentPage
     {
         public BuyMotorPage()

@@ -7,19 +7,10 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
 using Acr.UserDialogs;
 using Plugin.Connectivity;
-using PelneFen.Helper;
-using PelneFen.Interface;
-using PelneFen.Model;
-using PelneFen.Validator;
 using Xamarin.Forms;
-using XFShapeView;
 using Xamarin.Forms.Xaml;
-using PelneFen.Buy;
 using PelneFen.CustomControls;
-using PelneFen.GlobalResources;
 using Syncfusion.SfPicker.XForms;
-using PelneFen.Views.ClaimPages;
-using XLabs.Forms.Behaviors;
 using Syncfusion.XForms.Buttons;
 using SelectionChangedEventArgs = Syncfusion.SfPicker.XForms.SelectionChangedEventArgs;
 using StateChangedEventArgs = Syncfusion.XForms.Buttons.StateChangedEventArgs;
@@ -230,11 +221,11 @@ namespace PelneFen.Views.BuyPages
 
         private void Parachuting_OnStateChanged(object sender, StateChangedEventArgs e)
         {
-            if (Football.IsChecked == true)
+            if (Parachuting.IsChecked == true)
             {
                 ParachutingLabel.Text = "Y";
             }
-            else if (Football.IsChecked == false)
+            else if (Parachuting.IsChecked == false)
             {
                 ParachutingLabel.Text = "N";
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace PelneFen.Views.BuyPages
 {

@@ -1,8 +1,6 @@
 using PelneFen.Models.Entities;
 using PelneFen.Models.GetModels;
 using PelneFen.Models.PostModels;
-using PelneFen.Views.BuyPages.SubPages.Travel;
-using PelneFen.Views.ConfirmInfo;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -6,6 +6,34 @@ namespace PelneFen.Views.DashboardPages
 {
     public partial class Accounts : ContentView
     {
+        private Frame MainFrame;
+        private ScrollView MainScroll;
+        private Frame AccFrame1;
+        private Frame AccFrame2;
+        private Frame ChatCard1;
+        private Frame ChatCard2;
+        private Frame PaymentCard1;
+        private Frame PaymentCard2;
+        private Frame SettingsCard1;
+        private Frame SettingsCard2;
+        private StackLayout MiscCard;
+        private Frame MiscCard1;
+        private Frame MiscCard2;
+        private Frame ExtrasFrameiOS;
+        private Frame extrasFrameAndroid;
+        private Label NameLabel;
+        private Label EmailLabel;
+        private Label PhoneLabel;
+        private Label DobLabel;
+        private Label OccupationLabel;
+        private CircleImage profileImg;
+        private Label VersionLabel;
+        private Label TermsLink;
+        private StackLayout ChangePassword;
+        private Label ChangePasswordLabel;
+        private StackLayout ForgotPassword;
+        private Label ForgotPasswordLabel;
+
         /// <summary>
         /// Builds the page in code; both shortcut banners start hidden until shown elsewhere.
         /// </summary>
@@ -62,7 +90,7 @@ namespace PelneFen.Views.DashboardPages
                             new Setter { Property = Frame.HasShadowProperty, Value = false },
                             new Setter { Property = Frame.CornerRadiusProperty, Value = 5f },
                             new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.White },
-                            new Setter { Property = Layout.PaddingProperty, Value = new Thickness(10, 10, 10, 10) }
+                            new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(10, 10, 10, 10) }
                         }
                     }
                 },

@@ -13,8 +13,6 @@ using Rg.Plugins.Popup.Pages;
 using PelneFen.APIEnpoints.POST;
 using PelneFen.Helpers;
 using PelneFen.Models;
-using PelneFen.SeedDb;
-using PelneFen.Views.Auth;
 using PelneFen.Views.MorePages;
 using PelneFen.Views.ToolbarItemsPages;
 using Xamarin.Forms;

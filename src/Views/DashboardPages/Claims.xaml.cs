@@ -78,6 +78,7 @@ namespace PelneFen.Views.DashboardPages
             // before.
             ProductLabel.Text = "";
             ProductPicker.IsOpen = false;
+            iOSProductPicker.SelectedIndex = -1;
             // Same disable/enable cycle as on OK, so the label can reopen the picker after a
             // cancel.
             ProductLabel.IsEnabled = false;
@@ -121,6 +122,7 @@ namespace PelneFen.Views.DashboardPages
             // intended where that culture reads month first.
             DateTime dt = Convert.ToDateTime($"{monthIndex}/{day}/{year}");
             DpStartLabel.Text = dt.ToString("MM/dd/yyyy");
+            ((ClaimsViewModel)BindingContext).Claim.claimDate = dt;
         }
 
         private void StartDateCancel_OnClicked(object sender, EventArgs e)
@@ -134,6 +136,11 @@ namespace PelneFen.Views.DashboardPages
         private void StartDateOk_OnClicked(object sender, EventArgs e)
         {
             Startdate.IsOpen = false;
+            // A default Date means nothing was picked, so the label keeps its text.
+            if (Startdate.Date != default)
+            {
+                DpStartLabel.Text = Startdate.Date.ToString("MM/dd/yyyy");
+            }
             DpStartLabel.IsEnabled = false;
             DpStartLabel.IsEnabled = true;
         }

@@ -5,7 +5,6 @@ using PelneFen.ViewModels;
 using Plugin.LatestVersion;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using interfaces;
 using Plugin.LatestVersion.Abstractions;
 
 namespace PelneFen.Views.MorePages

@@ -2,11 +2,9 @@ using System;
 using System.Globalization;
 using Acr.UserDialogs;
 using PelneFen.Services;
-using PelneFen.Util;
 using PelneFen.ViewModels;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using PelneFen.Models.UpdateRequests;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -9,9 +9,6 @@ using PelneFen.Views.ToolbarItemsPages;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Point = XLabs.Point;
-using PelneFen.Views.Dashboards;
-using PelneFen.Views.MainPages;
 using PelneFen.Models;
 using Application = Xamarin.Forms.Application;
 

@@ -28,7 +28,7 @@ namespace PelneFen.Views.PaymentPages
 			// The pay token from the invoice result is appended to the payment page address.
 			CheckoutView.Source = new UrlWebViewSource
 			{
-				Url = "https://app.slydepay.com/orderformpage/pay?paytoken=" + pt.result.payToken
+				Url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/orderformpage/pay?paytoken=") + pt.result.payToken
 			};
 		}
 

@@ -7,6 +7,25 @@ namespace PelneFen.Views.Quotes
 {
     public partial class HomeQuotePage : ContentPage
     {
+        private FormEntry CurrencyLabel;
+        private SfPicker CurrencyPicker;
+        private Button CurrCancel;
+        private Button CurrOk;
+        private FormEntry CoverLabel;
+        private SfPicker CoverPicker;
+        private Button CoverCancel;
+        private Button CoverOk;
+        private FormEntry DpStartLabel;
+        private DatePicker StartDate;
+        private FormEntry DpEndLabel;
+        private DatePicker EndDate;
+        private StackLayout BuildingValue;
+        private StackLayout ContentValue;
+        private StackLayout PublicLiabilityValue;
+        private StackLayout PaValue;
+        private StackLayout Rent;
+        private Button btnBack;
+
         /// <summary>
         /// Builds the page in code; styles go into Resources before controls read them.
         /// </summary>

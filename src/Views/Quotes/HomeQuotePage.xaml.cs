@@ -1,12 +1,6 @@
 using System;
 using System.Globalization;
 using PelneFen.Models;
-using PelneFen.Services.CacheRepository;
-using PelneFen.Services.Connectivity;
-using PelneFen.Services.DataAccess;
-using PelneFen.Services.Model;
-using PelneFen.Services.Utilities;
-using PelneFen.Services.Utilities.Encryption;
 using PelneFen.ViewModels;
 using Syncfusion.SfPicker.XForms;
 using Xamarin.Forms;

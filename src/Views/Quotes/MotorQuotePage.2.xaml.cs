@@ -2,9 +2,7 @@ using System;
 using Acr.UserDialogs;
 using Flurl.Http;
 using Newtonsoft.Json;
-using PelneFen.Classes;
 using PelneFen.CustomControls;
-using PelneFen.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,6 +4,7 @@ using Syncfusion.SfPicker.XForms;
 using PelneFen.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using SelectionChangedEventArgs = Syncfusion.SfPicker.XForms.SelectionChangedEventArgs;
 
 namespace PelneFen.Views.Quotes
 {

@@ -27,13 +27,6 @@ namespace PelneFen.Views.Quotes
         private DatePicker EndDate;
         private Button btnBack;
 
-        public TravelQuotePage()
-        {
-            InitializeComponent();
-
-            Title = "Travel Quote";
-        }
-
         /// <summary>
         /// The bindings here are relative paths such as "TravelPremium.currency", so they only take
         /// values once the page's BindingContext exposes those members.
@@ -308,64 +301,6 @@ namespace PelneFen.Views.Quotes
             Content = root;
         }
 
-        /// <summary>
-        /// Mirrors the picked date into the visible entry as day/month/year with zero padding, so
-        /// the 5th of March shows as "05/03/" followed by the four-digit year.
-        /// </summary>
-        void StartDate_OnDateSelected(object sender, DateChangedEventArgs e)
-        {
-            DateTime startDate = e.NewDate;
-            string dateValue = startDate.ToString("dd/MM/yyyy");
-            DpStartLabel.Text = dateValue;
-        }
-
-        void EndDate_OnDateSelected(object sender, DateChangedEventArgs e)
-        {
-            DateTime endDate = e.NewDate;
-            string dateValue = endDate.ToString("dd/MM/yyyy");
-            DpEndLabel.Text = dateValue;
-        }
-
-        /// <summary>
-        /// Rewrites the entry even when no new date was picked, so closing the picker still shows
-        /// the bound date.
-        /// </summary>
-        void StartDate_OnUnfocused(object sender, FocusEventArgs e)
-        {
-            DpStartLabel.Text = StartDate.Date.ToString("dd/MM/yyyy");
-        }
-
-        void EndDate_OnUnfocused(object sender, FocusEventArgs e)
-        {
-            DpEndLabel.Text = EndDate.Date.ToString("dd/MM/yyyy");
-        }
-
-        /// <summary>
-        /// Updates the currency entry only when the currency Picker has a selection, so an empty
-        /// choice leaves the old text.
-        /// </summary>
-        void CurrencyPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
-        {
-            iOSCurrencyPicker.Unfocus();
-            if (iOSCurrencyPicker.SelectedItem != null)
-                CurrencyLabel.Text = iOSCurrencyPicker.SelectedItem as string;
-        }
-
-        void DestCountryPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
-        {
-            iOSCountryPicker.Unfocus();
-            if (iOSCountryPicker.SelectedItem != null)
-                DestCountryLabel.Text = iOSCountryPicker.SelectedItem as string;
-        }
-
-        /// <summary>
-        /// Navigation.PopAsync is not awaited, so the handler returns before the page is removed.
-        /// </summary>
-        private void BtnBack_OnClicked(object sender, EventArgs e)
-        {
-            Navigation.PopAsync();
-        }
-
         void StartDate_OnFocused(object sender, FocusEventArgs e)
         {
             DpStartLabel.Text = StartDate.Date.ToString("dd/MM/yyyy");
@@ -374,58 +309,6 @@ namespace PelneFen.Views.Quotes
         void EndDate_OnFocused(object sender, FocusEventArgs e)
         {
             DpEndLabel.Text = EndDate.Date.ToString("dd/MM/yyyy");
-        }
-
-        /// <summary>
-        /// Focusing the date entry hands focus to its DatePicker, so tapping the text field opens
-        /// the date dialog.
-        /// </summary>
-        void DpLabel_OnFocused(object sender, FocusEventArgs e)
-        {
-            StartDate.Focus();
-        }
-
-
-        void DpEndLabel_OnFocused(object sender, FocusEventArgs e)
-        {
-            EndDate.Focus();
-        }
-
-        /// <summary>
-        /// Focus is passed to the currency Picker, which the iOSPicker style keeps invisible.
-        /// Tapping the entry opens that picker's list instead of the keyboard.
-        /// </summary>
-        void CurrencyLabel_OnFocused(object sender, FocusEventArgs e)
-        {
-            iOSCurrencyPicker.Focus();
-        }
-
-        void DestCountryLabel_OnFocused(object sender, FocusEventArgs e)
-        {
-            iOSCountryPicker.Focus();
-        }
-
-        /// <summary>
-        /// Cancel and Ok both only close the dialog. Neither one changes the chosen value.
-        /// </summary>
-        void CurrCancel_OnClicked(object sender, EventArgs e)
-        {
-            CurrencyPicker.IsOpen = false;
-        }
-
-        void CurrOk_OnClicked(object sender, EventArgs e)
-        {
-            CurrencyPicker.IsOpen = false;
-        }
-
-        void DestCountryCancel_OnClicked(object sender, EventArgs e)
-        {
-            DestCountryPicker.IsOpen = false;
-        }
-
-        void DestCountryOk_OnClicked(object sender, EventArgs e)
-        {
-            DestCountryPicker.IsOpen = false;
         }
     }
 }

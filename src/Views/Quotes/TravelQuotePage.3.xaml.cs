@@ -1,13 +1,11 @@
 using System;
 using PelneFen.CustomControls;
-using PelneFen.Popups;
 using PelneFen.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace PelneFen.Views.Quotes
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TravelQuotePage : ContentPage
 	{
 		/// <summary>

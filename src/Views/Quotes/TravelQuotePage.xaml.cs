@@ -15,12 +15,12 @@ using Xamarin.Forms.Xaml;
 
 namespace PelneFen.Views.Quotes
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelQuotePage : ContentPage
     {
         public TravelQuotePage()
         {
             InitializeComponent();
+            Title = "Travel Quote";
             BindingContext = new MainTravelPremiumViewModel(Navigation);
 
             // The end date stays blank until the user picks one, while the start label already
@@ -78,7 +78,7 @@ namespace PelneFen.Views.Quotes
         }
         private async void BtnBack_OnClicked(object sender, EventArgs e)
         {
-            await Navigation.PopModalAsync();
+            await Navigation.PopAsync();
         }
 
         private void CurrCancel_OnClicked(object sender, EventArgs e)

@@ -1,0 +1,6 @@
+namespace PelneFen.Models.GetModels
+{
+    public class articles
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PelneFen.Models
+{
+    public class TaskModel
+    {
+    }
+}

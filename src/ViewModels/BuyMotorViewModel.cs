@@ -1,0 +1,172 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using FluentValidation.Results;
+using Newtonsoft.Json;
+using PelneFen.Helpers;
+using PelneFen.Models;
+using PelneFen.Models.GetModels;
+using PelneFen.Models.PostModels;
+using PelneFen.Services.Get;
+using PelneFen.Services.Post;
+using PelneFen.Validation;
+using PelneFen.Views.PaymentPages;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+
+namespace PelneFen.ViewModels
+{
+    /// <summary>
+    /// The motor proposal of BuyMotorPage. The page's fields and pickers fill MotorPremium with the
+    /// names they show; Continue validates it, sends it for underwriting with the names turned into
+    /// their codes, and shows the premium, whose Buy now goes on to payment.
+    /// </summary>
+    public class BuyMotorViewModel : BaseViewModel
+    {
+        private MotorPremium _motorPremium = new MotorPremium
+        {
+            startDate = DateTime.Today,
+            endDate = DateTime.Today.AddYears(1).Subtract(TimeSpan.FromDays(1)),
+            buyBackExcess = "N",
+            additionalTtpdYn = "N"
+        };
+        private Command _buyMotorCommand;
+
+        public BuyMotorViewModel(INavigation navigation)
+        {
+            Navigation = navigation;
+            Validator = new MotorPremiumValidator();
+            InitializeData();
+        }
+
+        public MotorPremium MotorPremium
+        {
+            get { return _motorPremium; }
+            set { _motorPremium = value; OnPropertyChanged("MotorPremium"); }
+        }
+
+        // The lists are only ever added to, so a picker keeps the value a page constructor gave it.
+        public ObservableCollection<string> Covers { get; } = new ObservableCollection<string>();
+        public ObservableCollection<string> Risks { get; } = new ObservableCollection<string>();
+        public ObservableCollection<string> Currencies { get; } = new ObservableCollection<string>();
+        public ObservableCollection<string> Makes { get; } = new ObservableCollection<string>();
+        public ObservableCollection<string> BodyTypes { get; } = new ObservableCollection<string>();
+        // In the order of their codes CC1, CC2 and CC3, with the texts the page's constructors use.
+        public ObservableCollection<string> CubicCapacities { get; } = new ObservableCollection<string> { "Less than 1600", "Between 1600 and 2000", "(Above 2000)" };
+
+        public Command BuyMotorCommand => _buyMotorCommand ?? (_buyMotorCommand = new Command(async () => await ExecuteBuyMotorCommand()));
+
+        /// <summary>
+        /// Lists already held in Global fill the pickers at once; covers and currencies not yet
+        /// loaded are fetched and kept in Global, where the page's GetRisks reads the covers.
+        /// </summary>
+        private async void InitializeData()
+        {
+            try
+            {
+                Global.Instance.RiskLov?.data?.ToList().ForEach(risk => Risks.Add(risk.name));
+                VehicleMakeService service = new VehicleMakeService();
+                Response<makelov> covers = Global.Instance.CoverLov ?? await service.GetMProductsLov();
+                if (covers.state)
+                {
+                    Global.Instance.CoverLov = covers;
+                    covers.data.ToList().ForEach(cover => Covers.Add(cover.name));
+                }
+                Response<CURRENCY_LOV> currencies = Global.Instance.CurrencyLov ?? await service.GetCurrenciesLov();
+                if (currencies.state)
+                {
+                    Global.Instance.CurrencyLov = currencies;
+                    currencies.data.ToList().ForEach(currency => Currencies.Add(currency.name));
+                }
+                Response<makelov> makes = await service.GetMakeLov();
+                if (makes.state)
+                    makes.data.ToList().ForEach(make => Makes.Add(make.name));
+                Response<makelov> bodyTypes = await service.GetMRisksLov();
+                if (bodyTypes.state)
+                    bodyTypes.data.ToList().ForEach(bodyType => BodyTypes.Add(bodyType.name));
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                UserDialogs.Instance.Toast("Something went wrong. Try again", TimeSpan.FromSeconds(3));
+            }
+        }
+
+        protected async Task ExecuteBuyMotorCommand()
+        {
+            ValidationResult results = Validator.Validate(_motorPremium);
+            if (results.IsValid)
+            {
+                await Post();
+            }
+            else
+            {
+                foreach (ValidationFailure failure in results.Errors)
+                {
+                    UserDialogs.Instance.Toast(failure.ErrorMessage, TimeSpan.FromSeconds(3));
+                    await Task.Delay(1500);
+                }
+            }
+        }
+
+        private async Task Post()
+        {
+            try
+            {
+                UserDialogs.Instance.ShowLoading("Please wait...");
+                // A copy goes out, so the form keeps the names it shows if the customer tries again.
+                MotorPremium proposal = JsonConvert.DeserializeObject<MotorPremium>(JsonConvert.SerializeObject(_motorPremium));
+                proposal.clientId = Global.Instance.UserId;
+                proposal.product = Code(Global.Instance.CoverLov, proposal.product);
+                proposal.riskType = Code(Global.Instance.RiskLov, proposal.riskType);
+                CURRENCY_LOV currency = Global.Instance.CurrencyLov?.data?.FirstOrDefault(c => c.name == proposal.currency);
+                if (currency != null)
+                {
+                    proposal.currency = currency.code;
+                    proposal.curRate = (decimal)currency.rate;
+                }
+                if (CubicCapacities.Contains(proposal.cubicCapcity))
+                    proposal.cubicCapcity = $"CC{CubicCapacities.IndexOf(proposal.cubicCapcity) + 1}";
+                // Third party only has no vehicle value, whatever the field held before.
+                if (proposal.product == "MP02")
+                    proposal.vehicalVal = 0;
+                proposal.polDays = (proposal.endDate - proposal.startDate).Days;
+                proposal.platform = Device.RuntimePlatform;
+
+                PostReturnJson<MotorPremiumReturnJson> result = await new Services.Post.BuyMotorService().Premium(proposal);
+                UserDialogs.Instance.HideLoading();
+                if (result.state && result.data != null)
+                {
+                    // PaymentPage and PaymentViewModel read the policy from Global.
+                    Global.Instance.Pol_SysId = result.data.id;
+                    Global.Instance.PolicyName = Global.Instance.CoverLov?.data?.FirstOrDefault(c => c.code == proposal.product)?.name ?? proposal.product;
+                    Global.Instance.PolicyHolderName = proposal.fullName;
+                    Global.Instance.PolicyHolderEmail = proposal.email;
+                    Global.Instance.PolicyHolderPhone = proposal.phoneNo;
+                    Global.Instance.PolicyHolderAddress = proposal.address;
+                    Global.Instance.PolicyStartDate = proposal.startDate;
+                    Global.Instance.PolicyEndDate = proposal.endDate;
+                    await Navigation.PushPopupAsync(new PremiumDisplayPage(result.data.netPremBc.ToString("F"), result.data.id.ToString()));
+                }
+                else
+                {
+                    PopoutHelper.Instance.CustomErrorPopup(result.message);
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e);
+                UserDialogs.Instance.HideLoading();
+                PopoutHelper.Instance.ErrorPopup();
+            }
+        }
+
+        /// <summary>The code of the entry shown under this name; a value that is no name is kept.</summary>
+        private static string Code(Response<makelov> lov, string name)
+        {
+            return lov?.data?.FirstOrDefault(l => l.name == name)?.code ?? name;
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// The test harness: the server stand-in on a free loopback port for the whole run, and the app started
+// on a phone stand-in against it with a fresh data folder for each test.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using StandIns;
+using Xunit;
+using Xunit.Abstractions;
+
+// Xamarin.Forms state (Application.Current, Device, MessagingCenter) is process-wide.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PelneFen.Tests
+{
+    public class ServerFixture : IDisposable
+    {
+        public readonly string Root;
+        public readonly StringBuilder Output = new StringBuilder();
+        readonly Process process;
+
+        public ServerFixture()
+        {
+            var dll = typeof(ServerFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "ServerDll").Value;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Root = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+            probe.Stop();
+            process = new Process { StartInfo = new ProcessStartInfo("dotnet") { ArgumentList = { dll, "--urls", Root }, RedirectStandardOutput = true, RedirectStandardError = true } };
+            process.OutputDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
+            process.ErrorDataReceived += (s, e) => { lock (Output) Output.AppendLine(e.Data); };
+            process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            using var http = new HttpClient();
+            for (var end = DateTime.UtcNow.AddSeconds(30); ; Thread.Sleep(100))
+            {
+                try { http.GetAsync(Root).Wait(); return; }
+                catch (AggregateException) when (!process.HasExited && DateTime.UtcNow < end) { }
+                catch (AggregateException) { Dispose(); throw new InvalidOperationException($"the server stand-in did not answer on {Root}:\n{Output}"); }
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited) process.Kill();
+            process.Dispose();
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<ServerFixture> { }
+
+    /// <summary>A test of a job: Phone runs the app against Server; StartApp() starts it with a fresh data folder.</summary>
+    [Collection("App")]
+    public abstract class AppTest : IDisposable
+    {
+        protected readonly ServerFixture Server;
+        protected readonly Phone Phone = new Phone();
+        readonly string data = Directory.CreateTempSubdirectory("pelnefen-phone-").FullName;
+
+        protected AppTest(ServerFixture server, ITestOutputHelper output)
+        {
+            Server = server;
+            Phone.Log = output.WriteLine;
+        }
+
+        protected void StartApp() => Phone.Start(Server.Root, data);
+
+        public void Dispose()
+        {
+            Phone.Log = _ => { };
+            Phone.Dispose();
+            Directory.Delete(data, true);
+        }
+    }
+}
