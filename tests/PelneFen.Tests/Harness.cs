@@ -73,6 +73,45 @@ namespace PelneFen.Tests
 
         protected void StartApp() => Phone.Start(Server.Root, data);
 
+        /// <summary>A customer the sign-in server holds, registered the way the app's sign-up posts it.</summary>
+        protected (string email, string phone, string password) NewCustomer(string firstName = "Ama")
+        {
+            var email = $"{firstName.ToLower()}{Guid.NewGuid().ToString("N").Substring(0, 10)}@example.com";
+            var phone = "02" + Random.Shared.Next(10000000, 99999999);
+            using var http = new HttpClient();
+            var body = $"{{\"firstName\":\"{firstName}\",\"lastName\":\"Owusu\",\"email\":\"{email}\",\"userName\":\"{email}\",\"phoneNumber\":\"{phone}\"," +
+                "\"password\":\"secret12\",\"confirmPassword\":\"secret12\",\"birthDate\":\"1990-01-01T00:00:00\",\"gender\":\"F\"}";
+            var reply = http.PostAsync(Server.Root + "eportalauthserver/api/account/register", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+            Assert.True(reply.IsSuccessStatusCode, reply.Content.ReadAsStringAsync().Result);
+            return (email, phone, "secret12");
+        }
+
+        /// <summary>Starts the app and signs in as a user does: DetailPage2 → Login → SigninPage; the Dashboard shows.</summary>
+        protected (string email, string phone, string password) SignedIn(string firstName = "Ama")
+        {
+            var customer = NewCustomer(firstName);
+            StartApp();
+            SignIn(customer.email, customer.password);
+            Assert.True(Phone.CurrentPage is Views.Dashboard, string.Join("\n", StandIns.PhoneState.Toasts) + string.Join("\n", Phone.Errors));
+            return customer;
+        }
+
+        protected void SignIn(string userName, string password)
+        {
+            Phone.Tap("btnLogin");
+            Phone.Type("UserName", userName);
+            Phone.Type("Password", password);
+            Phone.Tap("BtnLogin");
+            Phone.Idle();
+        }
+
+        /// <summary>What the server stand-in kept, read through its test-only calls.</summary>
+        protected string Kept(string path)
+        {
+            using var http = new HttpClient();
+            return http.GetStringAsync(Server.Root + "test/" + path).Result;
+        }
+
         public void Dispose()
         {
             Phone.Log = _ => { };
