@@ -37,7 +37,7 @@ namespace PelneFen.Validation
                 .NotEmpty()
                 .WithMessage("Please provide the date of incidence");
 
-            RuleFor(a => a.polNo)
+            RuleFor(a => a.productCode)
                 .NotEmpty()
                 .WithMessage("Please select the type of policy for which you are a making a claim");
 

@@ -373,8 +373,8 @@ namespace PelneFen.ViewModels
                     {
                         Console.WriteLine("Profile upload response: " + imgFileTest);
                         // The server returns a relative path in data, which is appended to the
-                        // fixed base address to form the stored picture URL.
-                        _userInfo.profilePicture = "https://portal.insurer.example/webserviceV2" + imgFileTest.data;
+                        // pictures' base address to form the stored picture URL.
+                        _userInfo.profilePicture = APIEnpoints.ServerSetting.Host("https://portal.insurer.example/webserviceV2") + imgFileTest.data;
                     }
                     else
                     {

@@ -66,7 +66,10 @@ namespace PelneFen.ViewModels
             if (!results.IsValid)
             {
                 foreach (var error in results.Errors)
+                {
                     UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
+                    await Task.Delay(1500);
+                }
                 return;
             }
             IsBusy = true;

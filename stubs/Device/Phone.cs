@@ -258,7 +258,7 @@ namespace StandIns
         Color IPlatformServices.GetNamedColor(string name) => Color.Default;
         SizeRequest IPlatformServices.GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest();
         Task<Stream> IPlatformServices.GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException("the phone stand-in loads no images");
-        IIsolatedStorageFile IPlatformServices.GetUserStoreForApplication() => throw new NotSupportedException("the phone stand-in has no isolated storage");
+        IIsolatedStorageFile IPlatformServices.GetUserStoreForApplication() => new Storage();
         void IPlatformServices.QuitApplication() { }
         void IPlatformServices.OpenUriAction(Uri uri) { OpenedUris.Add(uri); Log("[open] " + uri); }
         void IPlatformServices.StartTimer(TimeSpan interval, Func<bool> callback) =>
@@ -279,6 +279,18 @@ namespace StandIns
             properties.Clear();
             foreach (var kv in values) properties[kv.Key] = kv.Value;
             return Task.CompletedTask;
+        }
+
+        // The app's isolated storage (UriImageSource keeps its image cache there): a folder in the phone's data folder.
+        class Storage : IIsolatedStorageFile
+        {
+            static string Full(string path) => Path.Combine(PhoneState.DataFolder, "IsolatedStorage", path);
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
         }
 
         class ScreenInfo : DeviceInfo

@@ -3,7 +3,7 @@
 // (/eportalauthserver) and the SlydePay payment provider. In memory, one request at a time.
 //   dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080
 // The calls under /test are for tests only: they read what the server kept, and play the parts no
-// app call plays (paying an invoice, pushing a notification).
+// app call plays (paying an invoice, pushing a notification, releasing a new least app version).
 using System.Text.RegularExpressions;
 using PelneFen.Server;
 
@@ -51,6 +51,7 @@ var test = app.MapGroup("/test");
 test.MapGet("/otp/{user}", (string user) => Db.FindUser(user) is { } u && Db.Otps.TryGetValue(u.uuid, out var otp)
     ? Results.Json(new { u.uuid, u.userName, otp.code, otp.used }) : Results.NotFound());
 test.MapGet("/reset/{email}", (string email) => Db.Resets.TryGetValue(email, out var password) ? Results.Json(new { email, password }) : Results.NotFound());
+test.MapPost("/minversion/{platform}/{version}", (string platform, long version) => Data.MinVersions[platform] = version);
 test.MapPost("/invoices/{payToken}/paid", (string payToken) =>
 {
     if (Db.Invoices.FirstOrDefault(i => i.payToken == payToken) is not { } invoice) return Results.NotFound();

@@ -124,7 +124,7 @@ namespace PelneFen.Views.DashboardPages
             {
                 // The returned task is not awaited, so a failed navigation does not reach this
                 // catch.
-                Navigation.PushAsync(new ClaimsPage());
+                Navigation.PushAsync(new ContentPage { Content = new Claims() });
             }
             catch (Exception exception)
             {
