@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -47,7 +48,7 @@ namespace PelneFen.ViewModels
             set { _motorPremium = value; OnPropertyChanged("MotorPremium"); }
         }
 
-        // The lists are only ever added to, so a picker keeps the value a page constructor gave it.
+        // Filled through Fill, so a picker keeps the value a page constructor gave it.
         public ObservableCollection<string> Covers { get; } = new ObservableCollection<string>();
         public ObservableCollection<string> Risks { get; } = new ObservableCollection<string>();
         public ObservableCollection<string> Currencies { get; } = new ObservableCollection<string>();
@@ -66,32 +67,46 @@ namespace PelneFen.ViewModels
         {
             try
             {
-                Global.Instance.RiskLov?.data?.ToList().ForEach(risk => Risks.Add(risk.name));
+                if (Global.Instance.RiskLov?.data != null)
+                    Fill(Risks, Global.Instance.RiskLov.data.Select(risk => risk.name));
                 VehicleMakeService service = new VehicleMakeService();
                 Response<makelov> covers = Global.Instance.CoverLov ?? await service.GetMProductsLov();
                 if (covers.state)
                 {
                     Global.Instance.CoverLov = covers;
-                    covers.data.ToList().ForEach(cover => Covers.Add(cover.name));
+                    Fill(Covers, covers.data.Select(cover => cover.name));
                 }
                 Response<CURRENCY_LOV> currencies = Global.Instance.CurrencyLov ?? await service.GetCurrenciesLov();
                 if (currencies.state)
                 {
                     Global.Instance.CurrencyLov = currencies;
-                    currencies.data.ToList().ForEach(currency => Currencies.Add(currency.name));
+                    Fill(Currencies, currencies.data.Select(currency => currency.name));
                 }
                 Response<makelov> makes = await service.GetMakeLov();
                 if (makes.state)
-                    makes.data.ToList().ForEach(make => Makes.Add(make.name));
+                    Fill(Makes, makes.data.Select(make => make.name));
                 Response<makelov> bodyTypes = await service.GetMRisksLov();
                 if (bodyTypes.state)
-                    bodyTypes.data.ToList().ForEach(bodyType => BodyTypes.Add(bodyType.name));
+                    Fill(BodyTypes, bodyTypes.data.Select(bodyType => bodyType.name));
             }
             catch (Exception e)
             {
                 Console.WriteLine(e);
                 UserDialogs.Instance.Toast("Something went wrong. Try again", TimeSpan.FromSeconds(3));
             }
+        }
+
+        /// <summary>
+        /// Adds the names to a picker's list. A Picker drops a value it does not list yet as soon
+        /// as items arrive, so the values a page constructor gave before the list came are given back.
+        /// </summary>
+        private void Fill(ObservableCollection<string> list, IEnumerable<string> names)
+        {
+            string given = JsonConvert.SerializeObject(_motorPremium);
+            foreach (string name in names)
+                list.Add(name);
+            if (JsonConvert.SerializeObject(_motorPremium) != given)
+                MotorPremium = JsonConvert.DeserializeObject<MotorPremium>(given);
         }
 
         protected async Task ExecuteBuyMotorCommand()

@@ -322,7 +322,7 @@ namespace PelneFen.ViewModels
                             if (ConfirmPay.state)
                             {
                                 UserDialogs.Instance.HideLoading();
-                                new PopoutHelper();
+                                new PopoutHelper().SuccessPopup();
                             }
                             else
                             {

@@ -1,6 +1,7 @@
 // Stand-in for Rg.Plugins.Popup (not served here): the popup stack (PopupNavigation) and the INavigation
 // extensions the app calls. A pushed popup joins the app (Parent = Application.Current), its own Navigation
-// goes to the navigation of the pages it was pushed from, and it appears; a popped one disappears.
+// goes to the navigation of the app's main page, whichever page pushed it (PremiumDisplayPage pushes PaymentPage
+// there and then pops the modal buy page above it), and it appears; a popped one disappears.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -55,7 +56,7 @@ namespace Rg.Plugins.Popup.Extensions
 {
     public static class NavigationExtensions
     {
-        public static Task PushPopupAsync(this INavigation navigation, PopupPage page, bool animate = true) => PopupNavigation.Instance.PushAsync(page, animate, navigation);
+        public static Task PushPopupAsync(this INavigation navigation, PopupPage page, bool animate = true) => PopupNavigation.Instance.PushAsync(page, animate);
 
         public static Task PopPopupAsync(this INavigation navigation, bool animate = true) => PopupNavigation.Instance.PopAsync(animate);
 

@@ -3,7 +3,8 @@
 // (/eportalauthserver) and the SlydePay payment provider. In memory, one request at a time.
 //   dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080
 // The calls under /test are for tests only: they read what the server kept, and play the parts no
-// app call plays (paying an invoice, pushing a notification, releasing a new least app version).
+// app call plays (paying an invoice, pushing a notification, releasing a new least app version, a policy
+// running out).
 using System.Text.RegularExpressions;
 using PelneFen.Server;
 
@@ -57,6 +58,13 @@ test.MapPost("/invoices/{payToken}/paid", (string payToken) =>
     if (Db.Invoices.FirstOrDefault(i => i.payToken == payToken) is not { } invoice) return Results.NotFound();
     invoice.status = "CONFIRMED";
     return Results.Json(invoice);
+});
+// A year passes for a policy: its period moves a year back, so an active one has run out.
+test.MapPost("/policies/{id}/lapsed", (int id) =>
+{
+    if (Db.Policies.FirstOrDefault(p => p.id == id) is not { } policy) return Results.NotFound();
+    (policy.fromDate, policy.toDate) = (policy.fromDate.AddYears(-1), policy.toDate.AddYears(-1));
+    return Results.Json(policy);
 });
 test.MapPost("/notifications", (Notification n) =>
 {

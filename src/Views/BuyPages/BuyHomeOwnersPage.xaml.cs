@@ -79,6 +79,8 @@ namespace PelneFen.Views.BuyPages
             Email.Text = hp.email;
             DpStartLabel.Text = hp.startDate.ToString("MM/dd/yyyy");
             DpEndLabel.Text = hp.endDate.ToString("MM/dd/yyyy");
+            StartDate.Date = hp.startDate;
+            EndDate.Date = hp.endDate;
             // If several currency codes match, the last one wins. If none matches, the label keeps
             // its XAML text. CurrencyLov.data must already be loaded.
             foreach (CURRENCY_LOV c in Global.Instance.CurrencyLov.data)
@@ -122,6 +124,8 @@ namespace PelneFen.Views.BuyPages
             Address.Text = policy.address;
             DpStartLabel.Text = policy.fromDate.ToString("MM/dd/yyyy");
             DpEndLabel.Text = policy.toDate.ToString("MM/dd/yyyy");
+            StartDate.Date = policy.fromDate;
+            EndDate.Date = policy.toDate;
             // Only the first home risk row is shown. With no rows, every sum field gets null text
             // and every flag shows NO.
             var p = policy?.insHomeRisk?.FirstOrDefault();

@@ -356,6 +356,8 @@ namespace PelneFen.Views.BuyPages
                 ManuYearLabel.IsVisible = false;
                 iOSYearPicker.IsVisible = true;
                 iOSYearPicker.ItemsSource = DateHelper.GetManufactureYears();
+                // A Picker only keeps a selection that is in its ItemsSource, so it is set again.
+                iOSYearPicker.SelectedItem = renewPremium.yearManuf;
 
                 MakeLabel.IsVisible = false;
                 iOSMakePicker.IsVisible = true;

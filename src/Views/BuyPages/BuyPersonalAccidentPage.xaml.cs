@@ -110,6 +110,8 @@ namespace PelneFen.Views.BuyPages
             Address.Text = policy.address;
             DpStartLabel.Text = policy.fromDate.ToString("MM/dd/yyyy");
             DpEndLabel.Text = policy.toDate.ToString("MM/dd/yyyy");
+            StartDate.Date = policy.fromDate;
+            EndDate.Date = policy.toDate;
             SumInsured.Text = policy.si;
 
             // Without a loaded currency list the label keeps its XAML text.

@@ -85,7 +85,7 @@ namespace PelneFen.Views.TestPages
         }
         async void Renew_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new RenewPolicyPage());
+            await Navigation.PushPopupAsync(new RenewPolicyPage());
         }
         void Travel_OnTapped(object sender, EventArgs e)
         {

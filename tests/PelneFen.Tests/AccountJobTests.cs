@@ -1,0 +1,213 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using PelneFen.Helpers;
+using PelneFen.Models.PostModels;
+using PelneFen.Services.Post;
+using PelneFen.Views;
+using PelneFen.Views.TestPages;
+using StandIns;
+using Syncfusion.SfPicker.XForms;
+using Xamarin.Forms;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace PelneFen.Tests
+{
+    /// <summary>Issue #4: sign up, sign in (with the old portal's customers), one-time code, log out, resume at launch.</summary>
+    public class AccountJobTests : AppTest
+    {
+        public AccountJobTests(ServerFixture server, ITestOutputHelper output) : base(server, output) { }
+
+        [Fact]
+        public void ANewCustomerSignsUpWithAStaffCodeAndLandsOnTheDashboard()
+        {
+            StartApp();
+            var email = NewEmail("abena");
+            SignUpForm("Abena", email, NewPhone(), "secret12");
+            Fill("Referral code", "STF001");
+            Phone.Tap("BtnSignup");
+
+            Assert.IsType<Dashboard>(Phone.CurrentPage);
+            Assert.True(Phone.WaitFor(() => PhoneState.LastPopup != null, 5000));
+            Assert.Contains("Your account has been successfully created", PopupText());
+            Assert.Equal("Abena", Global.Instance.FName);
+            Assert.Equal(email, Settings.Email);
+            Assert.Contains($"\"userId\":{Settings.UserId}", Kept("stafflogs"));
+            Assert.Contains($"\"email\":\"{email}\"", Kept("users"));
+        }
+
+        [Fact]
+        public void SignUpSlipsShowTheAppsMessageAndSendNothingAndTheServerRefusesATakenEmail()
+        {
+            var taken = NewCustomer("Esi");
+            StartApp();
+            var email = NewEmail("yaw");
+            SignUpForm("", email, NewPhone(), "secret12");
+            Phone.Tap("BtnSignup");
+            Assert.Equal("Your first name is required", PhoneState.LastToast);
+
+            Fill("Enter your first name", "Yaw");
+            Phone.Type("ConfirmPassword", "secret13");
+            Phone.Run(() => typeof(SignupPage).GetMethod("ConfirmPassword_OnUnfocused", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Phone.CurrentPage, new object[] { null, null }));
+            Assert.Equal("Your passwords do not match", PhoneState.LastToast);
+            Phone.Tap("BtnSignup");
+            Assert.Contains("Your password is required", PhoneState.Toasts);
+            Assert.DoesNotContain(email, Kept("users"));
+
+            Phone.Type("Password", "secret12");
+            Fill("jane.doe@example.com", taken.email);
+            Phone.Tap("BtnSignup");
+            Assert.IsType<SignupPage>(Phone.CurrentPage);
+            Assert.Contains("Your sign up was not successful", PopupText());
+            Assert.Null(PhoneState.LoadingText);
+        }
+
+        [Fact]
+        public void ACustomerSignsInAndTheSessionIsSavedOnThePhone()
+        {
+            var customer = SignedIn("Efua");
+            Assert.Equal("Login successful, welcome to your dashboard.", PhoneState.LastToast);
+            Assert.Equal("Efua", Global.Instance.FName);
+            Assert.True(Global.Instance.IsLoggedIn);
+            Assert.Equal(customer.email, Settings.Email);
+            Assert.False(string.IsNullOrEmpty(Settings.AccessToken));
+        }
+
+        [Fact]
+        public void ARefusedTokenShowsTheAppsPopupsUnlessTheOldPortalKnowsTheNameWhichMovesItsCustomerOver()
+        {
+            var customer = NewCustomer("Akosua");
+            StartApp();
+            SignIn(customer.email, "wrong123");
+            Assert.IsType<SigninPage>(Phone.CurrentPage);
+            Assert.Contains("something went wrong", PopupText());
+
+            Phone.Type("UserName", NewEmail("nobody"));
+            Phone.Tap("BtnLogin");
+            Assert.IsType<SigninPage>(Phone.CurrentPage);
+            Assert.Null(PhoneState.LoadingText);
+            Assert.Contains("Your login was not successful", PopupText());
+
+            Phone.Type("UserName", "kofi.owusu@example.com");
+            Phone.Tap("BtnLogin");
+            Assert.IsType<Dashboard>(Phone.CurrentPage);
+            Assert.Equal("You are now logged in", PhoneState.LastToast);
+            Assert.Equal("Kofi", Global.Instance.FName);
+            Assert.Equal("0244000002", Settings.CNumber);
+            Assert.Contains("\"email\":\"kofi.owusu@example.com\"", Kept("users"));
+        }
+
+        [Fact]
+        public void TheOneTimeCodeSignsTheCustomerInAndANewCodeCanBeAskedAfterAWrongOne()
+        {
+            var customer = NewCustomer("Adwoa");
+            StartApp();
+            Phone.Tap("btnLogin");
+            // Nothing in the app opens the sign-in variant of VerificationPage: the test plays its missing caller.
+            var signIn = new SignInData { userName = customer.email, password = customer.password, grant_type = "password" };
+            var token = new SigninService().GetToken(signIn).Result.access_token;
+            Assert.StartsWith("Code sent", new SigninService().TwoFactor(signIn, token).Result);
+            var page = Phone.Get(() => new VerificationPage(customer.email, customer.password, token, customer.phone, null));
+            Phone.Run(() => Phone.CurrentPage.Navigation.PushAsync(page));
+            Assert.Contains("An SMS containing a code has been sent to " + customer.phone + ". Please enter it below", Phone.Texts());
+            Assert.Equal("30", Phone.Find<Label>("TimerLabel").Text);
+            Assert.False(Phone.Find<Button>("BtnResend").IsEnabled);
+
+            EnterCode(Code(customer.email) == "000000" ? "111111" : "000000");
+            Assert.Contains("something went wrong", PopupText());
+            Assert.True(Phone.Find<Button>("BtnResend").IsEnabled);
+            var first = Code(customer.email);
+            Phone.Get(() => { Phone.Find<Button>("BtnResend").SendClicked(); return 0; });
+            Assert.True(Phone.WaitFor(() => PhoneState.LastToast == "A new code has been sent."));
+            Assert.NotEqual(first, Code(customer.email));
+
+            EnterCode(Code(customer.email));
+            Assert.IsType<Dashboard>(Phone.CurrentPage);
+            Assert.Equal("You are now logged in", PhoneState.LastToast);
+            Assert.Equal("Adwoa", Global.Instance.FName);
+            Assert.Contains("\"used\":true", Kept("otp/" + customer.email));
+
+            // The countdowns (5 s, then 30 one-second ticks) run on after the page is left; wait them out.
+            var timer = page.FindByName<Label>("TimerLabel");
+            Assert.True(Phone.WaitFor(() => timer.Text != "30", 10000));
+            Phone.Idle(45000);
+            Assert.Equal("0", Phone.Get(() => timer.Text));
+        }
+
+        [Fact]
+        public void LoggingOutShowsTheFirstPageAndTheNextStartStaysThere()
+        {
+            SignedIn("Kwesi");
+            Phone.Tap("Logout");
+            Assert.Contains("Are you sure you want to log out?", PopupText());
+            Phone.Execute(PhoneState.LastPopup.PopupView.AcceptCommand);
+
+            Assert.IsType<DetailPage2>(Phone.CurrentPage);
+            Assert.Equal("You have been logged out", PhoneState.LastToast);
+            Assert.Equal(0, Settings.UserId);
+            Assert.False(Global.Instance.IsLoggedIn);
+            Restart();
+            Assert.IsType<DetailPage2>(Phone.CurrentPage);
+        }
+
+        [Fact]
+        public void ASignedInCustomerStartsTheAppAgainOnTheDashboard()
+        {
+            var customer = SignedIn("Araba");
+            Restart();
+            Assert.IsType<Dashboard>(Phone.CurrentPage);
+            Assert.True(Global.Instance.IsLoggedIn);
+            Assert.Equal("Araba", Global.Instance.FName);
+            Assert.Equal(customer.email, Global.Instance.UserEmail);
+            Assert.Equal(Settings.UserId, Global.Instance.UserId);
+        }
+
+        /// <summary>A new start of the app in a new process: the same phone storage, no Global left over.</summary>
+        void Restart()
+        {
+            typeof(Global).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            StartApp();
+        }
+
+        void SignUpForm(string firstName, string email, string phone, string password)
+        {
+            Phone.Tap("btnSignup");
+            Fill("Enter your first name", firstName);
+            Fill("Enter your last name", "Boateng");
+            Phone.Run(() => Phone.Find<DatePicker>("DateOfBirth").Date = new DateTime(1992, 3, 5));
+            Phone.Run(() => Phone.Find<SfPicker>("GenderPicker").SelectedItem = "Female");
+            Phone.Type("Address", "3 Example Street, Sample City");
+            Fill("Enter your phone number", phone);
+            Fill("jane.doe@example.com", email);
+            Phone.Type("Password", password);
+            Phone.Type("ConfirmPassword", password);
+        }
+
+        void Fill(string placeholder, string text) =>
+            Phone.Run(() => Phone.Views(Phone.CurrentPage).OfType<Entry>().First(e => e.Placeholder == placeholder).Text = text);
+
+        /// <summary>Types the six digits and taps Submit, without waiting for the countdown to end.</summary>
+        void EnterCode(string code)
+        {
+            var (page, popup) = (Phone.CurrentPage, PhoneState.LastPopup);
+            Phone.Get(() =>
+            {
+                for (var i = 0; i < 6; i++) page.FindByName<Entry>("Lcode" + (i + 1)).Text = code[i].ToString();
+                Phone.Views(page).OfType<Button>().First(b => b.Text == "Submit").SendClicked();
+                return 0;
+            });
+            Assert.True(Phone.WaitFor(() => PhoneState.LastPopup != popup || Phone.CurrentPage != page));
+        }
+
+        string Code(string user) => Newtonsoft.Json.Linq.JObject.Parse(Kept("otp/" + user))["code"].ToString();
+
+        static string NewEmail(string name) => $"{name}{Guid.NewGuid():N}@example.com";
+
+        static string NewPhone() => "02" + Random.Shared.Next(10000000, 99999999);
+
+        static string PopupText() => PhoneState.LastPopup == null ? null
+            : string.Join(" ", Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text));
+    }
+}
