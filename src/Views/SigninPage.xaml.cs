@@ -1,7 +1,4 @@
-using System;
 using PelneFen.ViewModels;
-using PelneFen.Views.MorePages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,16 +11,6 @@ namespace PelneFen.Views
         {
             InitializeComponent();
             BindingContext = new SignInViewModel(Navigation);
-        }
-
-        private async void ForgotPassword_OnTapped(object sender, EventArgs e)
-        {
-            await Navigation.PushPopupAsync(new ForgotPasswordPage());
-        }
-
-        private async void SignUp_OnTapped(object sender, EventArgs e)
-        {
-            await Navigation.PushAsync(new SignupPage());
         }
     }
 }
