@@ -1,17 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using PelneFen.Helpers;
 using PelneFen.Models.PostModels;
-using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -29,7 +21,7 @@ namespace PelneFen.ViewModels
         {
             Navigation = navigation;
             Validator = new HomePremiumValidator();
-            LoadCurrencies();
+            Load(() => LoadCurrencies(Currencies));
         }
 
         public HomePremium HomePremium
@@ -59,48 +51,17 @@ namespace PelneFen.ViewModels
         public Command BuyHomeCommand => _buyHomeCommand ?? (_buyHomeCommand
             = new Command(async () => await BuyHomeTask()));
 
-        async void LoadCurrencies()
-        {
-            try
-            {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
-                foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
-                UserDialogs.Instance.HideLoading();
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
-        }
-
         static string Yn(string answer) => answer == "YES" ? "Y" : "N";
 
         public async Task BuyHomeTask()
         {
-            var results = Validator.Validate(_homePremium);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_homePremium))
                 return;
-            }
-            try
+            // The form keeps the names it shows; the copy sent carries the codes.
+            await SendCopy(() => _homePremium, policy =>
             {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                // The form keeps the names it shows; the copy sent carries the codes.
-                var policy = JsonConvert.DeserializeObject<HomePremium>(JsonConvert.SerializeObject(_homePremium));
                 policy.coverCode = "HC0" + (Covers.IndexOf(policy.coverCode) + 1);
-                var currency = Global.Instance.CurrencyLov.data.FirstOrDefault(c => c.name == policy.currencyCode);
-                if (currency != null)
-                {
-                    policy.currencyCode = currency.code;
-                    policy.currRate = (decimal)currency.rate;
-                }
+                CurrencyCode(policy.currencyCode, (code, rate) => { policy.currencyCode = code; policy.currRate = rate; });
                 policy.hseholdInsYn = Yn(policy.hseholdInsYn);
                 policy.burglaryInsYn = Yn(policy.burglaryInsYn);
                 policy.insuranceClmYn = Yn(policy.insuranceClmYn);
@@ -112,30 +73,9 @@ namespace PelneFen.ViewModels
                 policy.paForSpouseYn = Yn(policy.paForSpouseYn);
                 policy.clientId = Global.Instance.UserId;
                 policy.platform = Device.RuntimePlatform;
-
-                var reply = await new BuyHomeService().Premium(policy);
-                UserDialogs.Instance.HideLoading();
-                if (!reply.state)
-                {
-                    PopoutHelper.Instance.CustomErrorPopup(reply.message);
-                    return;
-                }
-                // The payment page reads the holder and period from Global and logs against Pol_SysId.
-                Global.Instance.Pol_SysId = reply.data.id;
-                Global.Instance.PolicyName = "HOME OWNERS";
-                Global.Instance.PolicyHolderName = policy.fullName;
-                Global.Instance.PolicyHolderEmail = policy.email;
-                Global.Instance.PolicyHolderPhone = policy.phoneNumber;
-                Global.Instance.PolicyHolderAddress = policy.address;
-                Global.Instance.PolicyStartDate = policy.startDate;
-                Global.Instance.PolicyEndDate = policy.endDate;
-                await Navigation.PushPopupAsync(new PremiumDisplayPage(reply.data.netPremBC.ToString("F"), reply.data.id.ToString()));
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+                return new BuyHomeService().Premium(policy);
+            }, (policy, premium) => ShowPremium(premium.netPremBC.ToString("F"), premium.id, "HOME OWNERS", policy.fullName,
+                policy.email, policy.phoneNumber, policy.address, policy.startDate, policy.endDate));
         }
     }
 }

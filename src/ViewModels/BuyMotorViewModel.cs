@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using FluentValidation.Results;
 using Newtonsoft.Json;
 using PelneFen.Helpers;
 using PelneFen.Models;
@@ -13,8 +12,6 @@ using PelneFen.Models.PostModels;
 using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -111,19 +108,8 @@ namespace PelneFen.ViewModels
 
         protected async Task ExecuteBuyMotorCommand()
         {
-            ValidationResult results = Validator.Validate(_motorPremium);
-            if (results.IsValid)
-            {
+            if (await IsValid(_motorPremium))
                 await Post();
-            }
-            else
-            {
-                foreach (ValidationFailure failure in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(failure.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
-            }
         }
 
         private async Task Post()
@@ -136,12 +122,8 @@ namespace PelneFen.ViewModels
                 proposal.clientId = Global.Instance.UserId;
                 proposal.product = Code(Global.Instance.CoverLov, proposal.product);
                 proposal.riskType = Code(Global.Instance.RiskLov, proposal.riskType);
-                CURRENCY_LOV currency = Global.Instance.CurrencyLov?.data?.FirstOrDefault(c => c.name == proposal.currency);
-                if (currency != null)
-                {
-                    proposal.currency = currency.code;
-                    proposal.curRate = (decimal)currency.rate;
-                }
+                if (Global.Instance.CurrencyLov?.data != null)
+                    CurrencyCode(proposal.currency, (code, rate) => { proposal.currency = code; proposal.curRate = rate; });
                 if (CubicCapacities.Contains(proposal.cubicCapcity))
                     proposal.cubicCapcity = $"CC{CubicCapacities.IndexOf(proposal.cubicCapcity) + 1}";
                 // Third party only has no vehicle value, whatever the field held before.
@@ -154,16 +136,9 @@ namespace PelneFen.ViewModels
                 UserDialogs.Instance.HideLoading();
                 if (result.state && result.data != null)
                 {
-                    // PaymentPage and PaymentViewModel read the policy from Global.
-                    Global.Instance.Pol_SysId = result.data.id;
-                    Global.Instance.PolicyName = Global.Instance.CoverLov?.data?.FirstOrDefault(c => c.code == proposal.product)?.name ?? proposal.product;
-                    Global.Instance.PolicyHolderName = proposal.fullName;
-                    Global.Instance.PolicyHolderEmail = proposal.email;
-                    Global.Instance.PolicyHolderPhone = proposal.phoneNo;
-                    Global.Instance.PolicyHolderAddress = proposal.address;
-                    Global.Instance.PolicyStartDate = proposal.startDate;
-                    Global.Instance.PolicyEndDate = proposal.endDate;
-                    await Navigation.PushPopupAsync(new PremiumDisplayPage(result.data.netPremBc.ToString("F"), result.data.id.ToString()));
+                    await ShowPremium(result.data.netPremBc.ToString("F"), result.data.id,
+                        Global.Instance.CoverLov?.data?.FirstOrDefault(c => c.code == proposal.product)?.name ?? proposal.product,
+                        proposal.fullName, proposal.email, proposal.phoneNo, proposal.address, proposal.startDate, proposal.endDate);
                 }
                 else
                 {

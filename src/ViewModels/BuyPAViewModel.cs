@@ -1,17 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using PelneFen.Helpers;
 using PelneFen.Models.PostModels;
-using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -30,7 +22,7 @@ namespace PelneFen.ViewModels
         {
             Navigation = navigation;
             Validator = new PAPremiumValidator();
-            LoadCurrencies();
+            Load(() => LoadCurrencies(Currencies));
         }
 
         public PAPremium PaPremium
@@ -52,78 +44,26 @@ namespace PelneFen.ViewModels
         public Command BuyPaCommand => _buyPaCommand ?? (_buyPaCommand
             = new Command(async () => await BuyPaTask()));
 
-        async void LoadCurrencies()
-        {
-            try
-            {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
-                foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
-                UserDialogs.Instance.HideLoading();
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
-        }
-
         static string Yn(string answer) => answer == "Yes" ? "Y" : "N";
 
         public async Task BuyPaTask()
         {
-            var results = Validator.Validate(_paPremium);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_paPremium))
                 return;
-            }
-            try
+            // The form keeps the names it shows; the copy sent carries the codes.
+            await SendCopy(() => _paPremium, policy =>
             {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                // The form keeps the names it shows; the copy sent carries the codes.
-                var policy = JsonConvert.DeserializeObject<PAPremium>(JsonConvert.SerializeObject(_paPremium));
                 policy.workNature = policy.workNature == "Clerical" ? "CLR" : "NCL";
-                var currency = Global.Instance.CurrencyLov.data.FirstOrDefault(c => c.name == policy.currency);
-                if (currency != null)
-                {
-                    policy.currency = currency.code;
-                    policy.curRate = (decimal)currency.rate;
-                }
+                CurrencyCode(policy.currency, (code, rate) => { policy.currency = code; policy.curRate = rate; });
                 policy.otherActivityYn = Yn(policy.otherActivityYn);
                 policy.specialTermsYn = Yn(policy.specialTermsYn);
                 policy.insCancldYn = Yn(policy.insCancldYn);
                 policy.increasedPrmYn = Yn(policy.increasedPrmYn);
                 policy.clientId = Global.Instance.UserId;
                 policy.platform = Device.RuntimePlatform;
-
-                var reply = await new PaService().Premium(policy);
-                UserDialogs.Instance.HideLoading();
-                if (!reply.state)
-                {
-                    PopoutHelper.Instance.CustomErrorPopup(reply.message);
-                    return;
-                }
-                // The payment page reads the holder and period from Global and logs against Pol_SysId.
-                Global.Instance.Pol_SysId = reply.data.id;
-                Global.Instance.PolicyName = "PERSONAL ACCIDENT";
-                Global.Instance.PolicyHolderName = policy.fullName;
-                Global.Instance.PolicyHolderEmail = policy.email;
-                Global.Instance.PolicyHolderPhone = policy.phone;
-                Global.Instance.PolicyHolderAddress = policy.address;
-                Global.Instance.PolicyStartDate = policy.startDate;
-                Global.Instance.PolicyEndDate = policy.endDate;
-                await Navigation.PushPopupAsync(new PremiumDisplayPage(reply.data.netPremBc.ToString("F"), reply.data.id.ToString()));
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+                return new PaService().Premium(policy);
+            }, (policy, premium) => ShowPremium(premium.netPremBc.ToString("F"), premium.id, "PERSONAL ACCIDENT", policy.fullName,
+                policy.email, policy.phone, policy.address, policy.startDate, policy.endDate));
         }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
-using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using FluentValidation.Results;
 using Newtonsoft.Json;
 using PelneFen.Helpers;
 using PelneFen.Models;
@@ -13,8 +11,6 @@ using PelneFen.Models.PostModels;
 using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -51,9 +47,7 @@ namespace PelneFen.ViewModels
         public ObservableCollection<string> Currencies { get; } = new ObservableCollection<string>();
 
         // Destination and passport-issuing countries, by the names the platform knows, as on the travel quote.
-        public ObservableCollection<string> ListofCountries { get; } = new ObservableCollection<string>(
-            CultureInfo.GetCultures(CultureTypes.SpecificCultures).Select(c => new RegionInfo(c.Name))
-                .Where(r => r.TwoLetterISORegionName.All(char.IsLetter)).Select(r => r.EnglishName).Distinct().OrderBy(n => n));
+        public ObservableCollection<string> ListofCountries { get; } = new ObservableCollection<string>(CountryNames());
 
         public ObservableCollection<string> Relationships { get; } = new ObservableCollection<string>
         {
@@ -86,19 +80,8 @@ namespace PelneFen.ViewModels
 
         protected async Task ExecuteBuyTravelCommand()
         {
-            ValidationResult results = Validator.Validate(_travelPremium);
-            if (results.IsValid)
-            {
+            if (await IsValid(_travelPremium))
                 await Post();
-            }
-            else
-            {
-                foreach (ValidationFailure failure in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(failure.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
-            }
         }
 
         private async Task Post()
@@ -110,12 +93,8 @@ namespace PelneFen.ViewModels
                 TravelPremium proposal = JsonConvert.DeserializeObject<TravelPremium>(JsonConvert.SerializeObject(_travelPremium));
                 proposal.clientId = Global.Instance.UserId;
                 proposal.product = "TV001";
-                CURRENCY_LOV currency = Global.Instance.CurrencyLov?.data?.FirstOrDefault(c => c.name == proposal.currency);
-                if (currency != null)
-                {
-                    proposal.currency = currency.code;
-                    proposal.curRate = (decimal)currency.rate;
-                }
+                if (Global.Instance.CurrencyLov?.data != null)
+                    CurrencyCode(proposal.currency, (code, rate) => { proposal.currency = code; proposal.curRate = rate; });
                 proposal.noTravellers = 1;
                 proposal.travelDays = (proposal.endDate - proposal.startDate).Days;
                 proposal.platform = Device.RuntimePlatform;
@@ -124,17 +103,9 @@ namespace PelneFen.ViewModels
                 UserDialogs.Instance.HideLoading();
                 if (result.state && result.data != null)
                 {
-                    // PaymentPage and PaymentViewModel read the policy from Global.
-                    Global.Instance.Pol_SysId = result.data.id;
-                    Global.Instance.PolicyName = "TRAVEL";
-                    Global.Instance.PolicyHolderName = proposal.fullName;
-                    Global.Instance.PolicyHolderEmail = proposal.email;
-                    Global.Instance.PolicyHolderPhone = proposal.phone;
-                    Global.Instance.PolicyHolderAddress = proposal.address;
                     Global.Instance.PolicyHolderDob = proposal.dob;
-                    Global.Instance.PolicyStartDate = proposal.startDate;
-                    Global.Instance.PolicyEndDate = proposal.endDate;
-                    await Navigation.PushPopupAsync(new PremiumDisplayPage(result.data.netPremBc.ToString("F"), result.data.id.ToString()));
+                    await ShowPremium(result.data.netPremBc.ToString("F"), result.data.id, "TRAVEL", proposal.fullName,
+                        proposal.email, proposal.phone, proposal.address, proposal.startDate, proposal.endDate);
                 }
                 else
                 {

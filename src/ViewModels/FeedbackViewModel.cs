@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using PelneFen.Helpers;
@@ -36,16 +35,8 @@ namespace PelneFen.ViewModels
 
         public async Task SendFeedbackTask()
         {
-            var results = Validator.Validate(_feedback);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_feedback))
                 return;
-            }
             UserDialogs.Instance.ShowLoading("Please wait...");
             _feedback.email = Global.Instance.UserEmail;
             _feedback.phoneNumber = Global.Instance.UserTel;

@@ -1,17 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using PelneFen.Helpers;
 using PelneFen.Models.PostModels;
-using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -29,7 +21,7 @@ namespace PelneFen.ViewModels
         {
             Navigation = navigation;
             Validator = new HomeQuotePageValidator();
-            LoadCurrencies();
+            Load(() => LoadCurrencies(Currencies));
         }
 
         public HomePremium HomePremium
@@ -56,71 +48,29 @@ namespace PelneFen.ViewModels
         public Command HomeQuoteCommand => _homeQuoteCommand ?? (_homeQuoteCommand
             = new Command(async () => await HomeQuoteTask()));
 
-        async void LoadCurrencies()
-        {
-            try
-            {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
-                foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
-                UserDialogs.Instance.HideLoading();
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
-        }
-
         public async Task HomeQuoteTask()
         {
-            var results = Validator.Validate(_homePremium);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_homePremium))
                 return;
-            }
-            try
+            await SendCopy(() =>
             {
-                UserDialogs.Instance.ShowLoading("Please wait...");
                 // The rent is 20% of the building value, as on the buy form, for the covers with rent.
                 _homePremium.rentSi = Covers.IndexOf(_homePremium.coverCode) >= 3 ? _homePremium.buildingSi * 0.2m : 0;
                 OnPropertyChanged("HomePremium");
                 // The form keeps the names it shows; the copy sent carries the codes.
-                var quote = JsonConvert.DeserializeObject<HomePremium>(JsonConvert.SerializeObject(_homePremium));
+                return _homePremium;
+            }, quote =>
+            {
                 quote.coverCode = "HC0" + (Covers.IndexOf(quote.coverCode) + 1);
-                var currency = Global.Instance.CurrencyLov.data.FirstOrDefault(c => c.name == quote.currencyCode);
-                if (currency != null)
-                {
-                    quote.currencyCode = currency.code;
-                    quote.currRate = (decimal)currency.rate;
-                }
+                CurrencyCode(quote.currencyCode, (code, rate) => { quote.currencyCode = code; quote.currRate = rate; });
                 quote.clientId = Global.Instance.UserId;
                 quote.platform = Device.RuntimePlatform;
-
-                var reply = await new HomeService().Premium(quote);
-                UserDialogs.Instance.HideLoading();
-                if (!reply.state)
-                {
-                    PopoutHelper.Instance.CustomErrorPopup(reply.message);
-                    return;
-                }
-                quote.id = reply.data.id.ToString();
-                Global.Instance.HomeQuote = quote;
-                Global.Instance.MotorQuote = null;
-                Global.Instance.TravelQuote = null;
-                Global.Instance.PAQuote = null;
-                await Navigation.PushPopupAsync(new PremiumDisplayPage(reply.data.netPremBC.ToString("F"), quote.id));
-            }
-            catch (Exception)
+                return new HomeService().Premium(quote);
+            }, (quote, premium) =>
             {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+                quote.id = premium.id.ToString();
+                return ShowQuote(premium.netPremBC.ToString("F"), quote.id, home: quote);
+            });
         }
     }
 }

@@ -1,17 +1,11 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using PelneFen.Helpers;
 using PelneFen.Models.PostModels;
 using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -30,7 +24,7 @@ namespace PelneFen.ViewModels
         {
             Navigation = navigation;
             Validator = new MotorQuotePageValidator();
-            LoadLists();
+            Load(LoadLists);
         }
 
         public MotorPremium MotorPremium
@@ -49,72 +43,33 @@ namespace PelneFen.ViewModels
         public Command MotorQuoteCommand => _motorQuoteCommand ?? (_motorQuoteCommand
             = new Command(async () => await MotorQuoteTask()));
 
-        async void LoadLists()
+        async Task LoadLists()
         {
-            try
-            {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                Global.Instance.CoverLov = await new VehicleMakeService().GetMProductsLov();
-                Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
-                foreach (var cover in Global.Instance.CoverLov.data) Covers.Add(cover.name);
-                foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
-                UserDialogs.Instance.HideLoading();
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+            Global.Instance.CoverLov = await new VehicleMakeService().GetMProductsLov();
+            Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
+            foreach (var cover in Global.Instance.CoverLov.data) Covers.Add(cover.name);
+            foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
         }
 
         public async Task MotorQuoteTask()
         {
-            var results = Validator.Validate(_motorPremium);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_motorPremium))
                 return;
-            }
-            try
+            // The form keeps the names it shows; the copy sent carries the codes.
+            await SendCopy(() => _motorPremium, quote =>
             {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                // The form keeps the names it shows; the copy sent carries the codes.
-                var quote = JsonConvert.DeserializeObject<MotorPremium>(JsonConvert.SerializeObject(_motorPremium));
                 quote.product = Global.Instance.CoverLov.data.FirstOrDefault(c => c.name == quote.product)?.code ?? quote.product;
                 quote.riskType = Global.Instance.RiskLov?.data.FirstOrDefault(r => r.name == quote.riskType)?.code ?? quote.riskType;
-                var currency = Global.Instance.CurrencyLov.data.FirstOrDefault(c => c.name == quote.currency);
-                if (currency != null)
-                {
-                    quote.currency = currency.code;
-                    quote.curRate = (decimal)currency.rate;
-                }
+                CurrencyCode(quote.currency, (code, rate) => { quote.currency = code; quote.curRate = rate; });
                 quote.cubicCapcity = "CC" + (CubicCapacities.IndexOf(quote.cubicCapcity) + 1);
                 quote.clientId = Global.Instance.UserId;
                 quote.platform = Device.RuntimePlatform;
-
-                var reply = await new MotorService().Premium(quote);
-                UserDialogs.Instance.HideLoading();
-                if (!reply.state)
-                {
-                    PopoutHelper.Instance.CustomErrorPopup(reply.message);
-                    return;
-                }
-                quote.id = reply.data.id.ToString();
-                Global.Instance.MotorQuote = quote;
-                Global.Instance.TravelQuote = null;
-                Global.Instance.HomeQuote = null;
-                Global.Instance.PAQuote = null;
-                await Navigation.PushPopupAsync(new PremiumDisplayPage(reply.data.netPremBc.ToString("F"), quote.id));
-            }
-            catch (Exception)
+                return new MotorService().Premium(quote);
+            }, (quote, premium) =>
             {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+                quote.id = premium.id.ToString();
+                return ShowQuote(premium.netPremBc.ToString("F"), quote.id, motor: quote);
+            });
         }
     }
 }

@@ -1,17 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
-using Newtonsoft.Json;
-using PelneFen.Helpers;
 using PelneFen.Models.PostModels;
 using PelneFen.Services;
-using PelneFen.Services.Get;
 using PelneFen.Validation;
-using PelneFen.Views.PaymentPages;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
 
 namespace PelneFen.ViewModels
@@ -30,7 +22,7 @@ namespace PelneFen.ViewModels
         {
             Navigation = navigation;
             Validator = new PAQuotePageValidator();
-            LoadCurrencies();
+            Load(() => LoadCurrencies(Currencies));
         }
 
         public PAPremium PaPremium
@@ -47,68 +39,23 @@ namespace PelneFen.ViewModels
         public Command QuoteCommand => _quoteCommand ?? (_quoteCommand
             = new Command(async () => await QuoteTask()));
 
-        async void LoadCurrencies()
-        {
-            try
-            {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                Global.Instance.CurrencyLov = await CurrencyService.GetCurrency();
-                foreach (var currency in Global.Instance.CurrencyLov.data) Currencies.Add(currency.name);
-                UserDialogs.Instance.HideLoading();
-            }
-            catch (Exception)
-            {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
-        }
-
         public async Task QuoteTask()
         {
-            var results = Validator.Validate(_paPremium);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_paPremium))
                 return;
-            }
-            try
+            // The form keeps the names it shows; the copy sent carries the codes.
+            await SendCopy(() => _paPremium, quote =>
             {
-                UserDialogs.Instance.ShowLoading("Please wait...");
-                // The form keeps the names it shows; the copy sent carries the codes.
-                var quote = JsonConvert.DeserializeObject<PAPremium>(JsonConvert.SerializeObject(_paPremium));
                 quote.workNature = quote.workNature == "Clerical" ? "CLR" : "NCL";
-                var currency = Global.Instance.CurrencyLov.data.FirstOrDefault(c => c.name == quote.currency);
-                if (currency != null)
-                {
-                    quote.currency = currency.code;
-                    quote.curRate = (decimal)currency.rate;
-                }
+                CurrencyCode(quote.currency, (code, rate) => { quote.currency = code; quote.curRate = rate; });
                 quote.clientId = Global.Instance.UserId;
                 quote.platform = Device.RuntimePlatform;
-
-                var reply = await new PaQuoteService().Premium(quote);
-                UserDialogs.Instance.HideLoading();
-                if (!reply.state)
-                {
-                    PopoutHelper.Instance.CustomErrorPopup(reply.message);
-                    return;
-                }
-                quote.id = reply.data.id.ToString();
-                Global.Instance.PAQuote = quote;
-                Global.Instance.MotorQuote = null;
-                Global.Instance.TravelQuote = null;
-                Global.Instance.HomeQuote = null;
-                await Navigation.PushPopupAsync(new PremiumDisplayPage(reply.data.netPremBc.ToString("F"), quote.id));
-            }
-            catch (Exception)
+                return new PaQuoteService().Premium(quote);
+            }, (quote, premium) =>
             {
-                UserDialogs.Instance.HideLoading();
-                PopoutHelper.Instance.ErrorPopup();
-            }
+                quote.id = premium.id.ToString();
+                return ShowQuote(premium.netPremBc.ToString("F"), quote.id, pa: quote);
+            });
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Acr.UserDialogs;
 using PelneFen.Models;
 using PelneFen.Services;
 using PelneFen.Validation;
@@ -62,16 +61,8 @@ namespace PelneFen.ViewModels
 
         public async Task QuoteRequestTask()
         {
-            var results = Validator.Validate(_requestQuote);
-            if (!results.IsValid)
-            {
-                foreach (var error in results.Errors)
-                {
-                    UserDialogs.Instance.Toast(error.ErrorMessage, TimeSpan.FromSeconds(3));
-                    await Task.Delay(1500);
-                }
+            if (!await IsValid(_requestQuote))
                 return;
-            }
             IsBusy = true;
             try
             {
