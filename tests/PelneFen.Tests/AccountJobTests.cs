@@ -30,7 +30,7 @@ namespace PelneFen.Tests
 
             Assert.IsType<Dashboard>(Phone.CurrentPage);
             Assert.True(Phone.WaitFor(() => PhoneState.LastPopup != null, 5000));
-            Assert.Contains("Your account has been successfully created", PopupText());
+            Assert.Contains("Your account has been successfully created", string.Join(" ", PopupTexts()));
             Assert.Equal("Abena", Global.Instance.FName);
             Assert.Equal(email, Settings.Email);
             Assert.Contains($"\"userId\":{Settings.UserId}", Kept("stafflogs"));
@@ -60,7 +60,7 @@ namespace PelneFen.Tests
             Fill("jane.doe@example.com", taken.email);
             Phone.Tap("BtnSignup");
             Assert.IsType<SignupPage>(Phone.CurrentPage);
-            Assert.Contains("Your sign up was not successful", PopupText());
+            Assert.Contains("Your sign up was not successful", string.Join(" ", PopupTexts()));
             Assert.Null(PhoneState.LoadingText);
         }
 
@@ -82,13 +82,13 @@ namespace PelneFen.Tests
             StartApp();
             SignIn(customer.email, "wrong123");
             Assert.IsType<SigninPage>(Phone.CurrentPage);
-            Assert.Contains("something went wrong", PopupText());
+            Assert.Contains("something went wrong", string.Join(" ", PopupTexts()));
 
             Phone.Type("UserName", NewEmail("nobody"));
             Phone.Tap("BtnLogin");
             Assert.IsType<SigninPage>(Phone.CurrentPage);
             Assert.Null(PhoneState.LoadingText);
-            Assert.Contains("Your login was not successful", PopupText());
+            Assert.Contains("Your login was not successful", string.Join(" ", PopupTexts()));
 
             Phone.Type("UserName", "kofi.owusu@example.com");
             Phone.Tap("BtnLogin");
@@ -116,7 +116,7 @@ namespace PelneFen.Tests
             Assert.False(Phone.Find<Button>("BtnResend").IsEnabled);
 
             EnterCode(Code(customer.email) == "000000" ? "111111" : "000000");
-            Assert.Contains("something went wrong", PopupText());
+            Assert.Contains("something went wrong", string.Join(" ", PopupTexts()));
             Assert.True(Phone.Find<Button>("BtnResend").IsEnabled);
             var first = Code(customer.email);
             Phone.Get(() => { Phone.Find<Button>("BtnResend").SendClicked(); return 0; });
@@ -141,7 +141,7 @@ namespace PelneFen.Tests
         {
             SignedIn("Kwesi");
             Phone.Tap("Logout");
-            Assert.Contains("Are you sure you want to log out?", PopupText());
+            Assert.Contains("Are you sure you want to log out?", string.Join(" ", PopupTexts()));
             Phone.Execute(PhoneState.LastPopup.PopupView.AcceptCommand);
 
             Assert.IsType<DetailPage2>(Phone.CurrentPage);
@@ -206,8 +206,5 @@ namespace PelneFen.Tests
         static string NewEmail(string name) => $"{name}{Guid.NewGuid():N}@example.com";
 
         static string NewPhone() => "02" + Random.Shared.Next(10000000, 99999999);
-
-        static string PopupText() => PhoneState.LastPopup == null ? null
-            : string.Join(" ", Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text));
     }
 }

@@ -176,7 +176,5 @@ namespace PelneFen.Tests
         Button ButtonShowing(string text) => Phone.Get(() => Phone.Views(Phone.CurrentPage).OfType<Button>().Single(b => b.Text == text));
 
         /// <summary>The texts of the last popup shown.</summary>
-        List<string> PopupTexts() => Phone.Get(() =>
-            Phone.Views((Element)PhoneState.LastPopup?.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text).ToList());
     }
 }

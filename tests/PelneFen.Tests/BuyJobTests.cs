@@ -230,8 +230,6 @@ namespace PelneFen.Tests
         /// <summary>Each product the customer proposed, with its premium.</summary>
         List<string> Proposals() => Mine().Select(p => $"{p.GetProperty("prdName")} {p.GetProperty("prem")}").Distinct().OrderBy(p => p).ToList();
 
-        List<string> PopupTexts() => Phone.Get(() => Phone.Views(PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent() as Element)
-            .OfType<Label>().Select(l => l.Text).ToList());
 
         void Pick(string picker, string item) => Phone.Run(() => Phone.Find<Picker>(picker).SelectedItem = item);
 

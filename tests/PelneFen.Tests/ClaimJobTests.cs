@@ -100,8 +100,6 @@ namespace PelneFen.Tests
         }
 
         // The texts of the last SfPopupLayout shown.
-        System.Collections.Generic.List<string> PopupTexts() => Phone.Get(() =>
-            Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text).ToList());
 
         // The date of incidence as picked in the date picker (month, day, year), and the claim's details.
         void PickDateAndDescribe(DateTime day, string details) => Phone.Run(() =>

@@ -1,6 +1,7 @@
 // The test harness: the server stand-in on a free loopback port for the whole run, and the app started
 // on a phone stand-in against it with a fresh data folder for each test.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using StandIns;
+using Xamarin.Forms;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -104,6 +106,10 @@ namespace PelneFen.Tests
             Phone.Tap("BtnLogin");
             Phone.Idle();
         }
+
+        /// <summary>The texts of the last popup PopoutHelper showed (an SfPopupLayout); none before the first.</summary>
+        protected List<string> PopupTexts() => Phone.Get(() => PhoneState.LastPopup == null ? new List<string>()
+            : Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text).ToList());
 
         /// <summary>What the server stand-in kept, read through its test-only calls.</summary>
         protected string Kept(string path)

@@ -125,8 +125,5 @@ namespace PelneFen.Tests
         void Type(string placeholder, string text) => Phone.Run(() => Views<Entry>().Single(e => e.Placeholder == placeholder).Text = text);
 
         Button Row(object item, string text) => Views<Button>().Single(b => b.Text == text && b.CommandParameter == item);
-
-        List<string> PopupTexts() => Phone.Get(() => Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent())
-            .OfType<Label>().Select(l => l.Text).ToList());
     }
 }

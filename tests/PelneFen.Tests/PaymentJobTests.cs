@@ -149,8 +149,6 @@ namespace PelneFen.Tests
             Assert.True(http.PostAsync(Server.Root + "test/invoices/" + (string)Invoice(email).payToken + "/paid", null).Result.IsSuccessStatusCode);
         }
 
-        List<string> PopupTexts() => Phone.Get(() =>
-            Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text).ToList());
 
         static List<dynamic> Json(string json) =>
             Newtonsoft.Json.JsonConvert.DeserializeObject<List<Newtonsoft.Json.Linq.JObject>>(json).Cast<dynamic>().ToList();

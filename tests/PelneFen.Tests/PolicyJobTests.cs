@@ -169,8 +169,6 @@ namespace PelneFen.Tests
             });
         }
 
-        static List<string> PopupTexts() => PhoneState.LastPopup == null ? new List<string>()
-            : StandIns.Phone.Views((Element)PhoneState.LastPopup.PopupView.ContentTemplate.CreateContent()).OfType<Label>().Select(l => l.Text).ToList();
 
         JToken Policy(int id) => JArray.Parse(Kept("policies")).First(p => (int)p["id"] == id);
 
