@@ -33,17 +33,10 @@ namespace PelneFen.ViewModels
         public ObservableCollection<string> Currencies { get; } = new ObservableCollection<string>();
 
         /// <summary>
-        /// In the order of the codes HC01 to HC05, which the page's cover switch follows; the names
-        /// are the ones HomePremiumValidator compares with.
+        /// The quote form's covers, in the order of the codes HC01 to HC05, which the page's cover
+        /// switch follows.
         /// </summary>
-        public List<string> Covers { get; } = new List<string>
-        {
-            "Building",
-            "Building and Content",
-            "Building, Content and Public Liability",
-            "Building, Content, Public Liability and Rent",
-            "Building, Content, Public Liabilty, Rent and Personal Accident"
-        };
+        public List<string> Covers { get; } = MainHomePremiumViewModel.CoverNames;
 
         /// <summary>The answers the page compares with ("YES" shows the mortgage company).</summary>
         public List<string> YesNo { get; } = new List<string> { "YES", "NO" };

@@ -34,9 +34,9 @@ namespace PelneFen.ViewModels
 
         /// <summary>
         /// In the order of the codes HC01 to HC05; each cover adds one sum insured to the one
-        /// before. The names are the ones HomeQuotePageValidator compares with.
+        /// before. The names are the ones HomeQuotePageValidator and HomePremiumValidator compare with.
         /// </summary>
-        public List<string> Covers { get; } = new List<string>
+        internal static readonly List<string> CoverNames = new List<string>
         {
             "Building",
             "Building and Content",
@@ -44,6 +44,8 @@ namespace PelneFen.ViewModels
             "Building, Content, Public Liability and Rent",
             "Building, Content, Public Liabilty, Rent and Personal Accident"
         };
+
+        public List<string> Covers { get; } = CoverNames;
 
         public Command HomeQuoteCommand => _homeQuoteCommand ?? (_homeQuoteCommand
             = new Command(async () => await HomeQuoteTask()));
