@@ -804,8 +804,9 @@ namespace PelneFen.Helpers
         }
 
         /// <summary>
-        /// OK replaces MainPage with a new NavigationPage rooted at a fresh Dashboard. The pages
-        /// the user came through are dropped from the back stack.
+        /// For a logged-in user, OK replaces MainPage with a new NavigationPage rooted at a fresh
+        /// Dashboard; the pages the user came through are dropped from the back stack. Otherwise
+        /// the pop-up just closes and the current page stays.
         /// </summary>
         public void LocationSuccessPopup()
         {
@@ -859,7 +860,10 @@ namespace PelneFen.Helpers
             popup.PopupView.PopupStyle.CornerRadius = 8;
 
             popup.PopupView.AcceptCommand = new Command(() => {
-                Application.Current.MainPage = new NavigationPage(new PelneFen.Views.Dashboard());
+                if (Global.Instance.IsLoggedIn)
+                {
+                    Application.Current.MainPage = new NavigationPage(new PelneFen.Views.Dashboard());
+                }
             });
 
             popup.Show(false);

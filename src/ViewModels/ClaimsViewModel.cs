@@ -373,7 +373,7 @@ namespace PelneFen.ViewModels
                                 PopoutHelper.Instance.ErrorPopup();
                             }
                         }
-                        else if (status != PermissionStatus.Unknown || status == PermissionStatus.Denied || status == PermissionStatus.Restricted)
+                        else if (status == PermissionStatus.Unknown || status == PermissionStatus.Denied || status == PermissionStatus.Restricted)
                         {
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.Alert("Access to your device's storage was denied so your files were not uploaded, but your claim was submitted. You can grant access and try again", "Claims", "OK");

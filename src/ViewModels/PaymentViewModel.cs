@@ -7,6 +7,7 @@ using PelneFen.Models.GetModels;
 using PelneFen.Models.PaymentJson;
 using PelneFen.Models.PostModels;
 using PelneFen.Services;
+using PelneFen.Services.Get;
 using PelneFen.Services.Post;
 using PelneFen.Validation;
 using PelneFen.Views;
@@ -217,7 +218,9 @@ namespace PelneFen.ViewModels
 
                 if (Invoice.success)
                 {
-                    _paymentLogJson = Global.Instance.PaymentLogJson;
+                    // The log is a copy: codes written over the branch names below would
+                    // leave nothing for a second Pay on this page to look up.
+                    var _paymentLogJson = JsonConvert.DeserializeObject<PaymentLogJson>(JsonConvert.SerializeObject(Global.Instance.PaymentLogJson));
                     if (_paymentLogJson.delivYn == "Y")
                     {
                         _paymentLogJson.branch = string.Empty;
@@ -307,7 +310,8 @@ namespace PelneFen.ViewModels
                 _paymentStatusJson.confirmTransaction = true;
                 _paymentStatusJson.emailOrMobileNumber = emailOrMobileNumber;
                 _paymentStatusJson.merchantKey = merchantKey;
-                _paymentStatusJson.payToken = Invoice.result.payToken;
+                // A page that made no invoice of its own confirms the token logged for the policy.
+                _paymentStatusJson.payToken = Invoice.result?.payToken ?? (await PolicyService.CheckPaymentToken(Convert.ToInt32(_policyId), Global.Instance.UserId.Value)).token;
                 PaymentStatus = await ps.CheckPaymentStatus(_paymentStatusJson);
                 if (PaymentStatus.success)
                 {
@@ -331,6 +335,7 @@ namespace PelneFen.ViewModels
                             }
                             break;
                         case "PENDING":
+                        case "NEW":
                             UserDialogs.Instance.HideLoading();
                             UserDialogs.Instance.Toast("Payment is still pending", TimeSpan.FromSeconds(5));
                             break;
@@ -339,8 +344,7 @@ namespace PelneFen.ViewModels
                             UserDialogs.Instance.Toast("The payment was cancelled", TimeSpan.FromSeconds(5));
                             break;
                         case "DISPUTED":
-                            break;
-                        case "NEW":
+                            UserDialogs.Instance.HideLoading();
                             break;
                     }
                 }

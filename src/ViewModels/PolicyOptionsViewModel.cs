@@ -65,7 +65,7 @@ namespace PelneFen.ViewModels
             await UserDialogs.Instance.AlertAsync(
                 $"Policy No: {policy.PH_POL_NO}\nProduct: {policy.PH_PRD_NAME}\nCover: {policy.PH_RSK_NAME}\n" +
                 $"From: {policy.PH_FROM_DATE:MM/dd/yyyy}\nTo: {policy.PH_TO_DATE:MM/dd/yyyy}\n" +
-                $"Sum Insured: {policy.PH_CUR_CODE} {policy.PH_SI:N2}\nPremium: {policy.PH_CUR_CODE} {policy.PH_PREM:N2}",
+                $"Sum Insured: {policy.PH_CUR_CODE} {policy.PH_SI:N2}\nPremium: GHS {policy.PH_PREM:N2}",
                 "Policy Details", "OK");
         }
     }

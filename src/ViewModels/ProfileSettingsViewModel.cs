@@ -425,6 +425,8 @@ namespace PelneFen.ViewModels
                         // FullName is built as first name, a space, then last name. Later uploads
                         // take their file name from this value.
                         Settings.FullName = _userInfo.firstName + " " + _userInfo.lastName;
+                        // With no new photo, the current picture stays.
+                        Settings.ProfileImage = _userInfo.profilePicture ?? Global.Instance.UserImgUrl;
 
                         Global.Instance.UserId = Settings.UserId;
                         Global.Instance.Id = Settings.Id;
@@ -440,9 +442,7 @@ namespace PelneFen.ViewModels
                         Global.Instance.PAddress = Settings.PAddress;
                         Global.Instance.Gender = Settings.Gender;
                         Global.Instance.Password = Settings.Password;
-                        // Global takes the picture URL from _userInfo directly because Settings
-                        // holds no picture field here.
-                        Global.Instance.UserImgUrl = _userInfo.profilePicture;
+                        Global.Instance.UserImgUrl = Settings.ProfileImage;
 
                         UserDialogs.Instance.HideLoading();
                         PopoutHelper.Instance.ProfileUpdateSuccessPopup();

@@ -276,6 +276,7 @@ namespace PelneFen.ViewModels
                             Settings.UserChannel = UserData.channel;
                             Settings.UserBranch = UserData.branch;
                             Settings.AgencyCode = UserData.agencyCode;
+                            Settings.ProfileImage = UserData.profilePicture;
 
                             Global.Instance.UserId = Settings.UserId;
                             Global.Instance.Id = Settings.Id;
@@ -294,7 +295,7 @@ namespace PelneFen.ViewModels
                             Global.Instance.Password = Settings.Password;
                             Global.Instance.AgencyCode = Settings.AgencyCode;
                             Global.Instance.UserChannel = Settings.UserChannel;
-                            Global.Instance.UserImgUrl = UserData.profilePicture;
+                            Global.Instance.UserImgUrl = Settings.ProfileImage;
                             Global.Instance.IsLoggedIn = true;
 
                             UserDialogs.Instance.HideLoading();
@@ -406,6 +407,7 @@ namespace PelneFen.ViewModels
                                                         Settings.UserChannel = UserData.channel;
                                                         Settings.UserBranch = UserData.branch;
                                                         Settings.AgencyCode = UserData.agencyCode;
+                                                        Settings.ProfileImage = UserData.profilePicture;
 
                                                         Global.Instance.UserId = Settings.UserId;
                                                         Global.Instance.Id = Settings.Id;
@@ -424,7 +426,7 @@ namespace PelneFen.ViewModels
                                                         Global.Instance.Password = Settings.Password;
                                                         Global.Instance.AgencyCode = Settings.AgencyCode;
                                                         Global.Instance.UserChannel = Settings.UserChannel;
-                                                        Global.Instance.UserImgUrl = UserData.profilePicture;
+                                                        Global.Instance.UserImgUrl = Settings.ProfileImage;
                                                         Global.Instance.IsLoggedIn = true;
 
                                                         UserDialogs.Instance.HideLoading();
@@ -542,6 +544,7 @@ namespace PelneFen.ViewModels
                         Settings.UserChannel = UserData.channel;
                         Settings.UserBranch = UserData.branch;
                         Settings.AgencyCode = UserData.agencyCode;
+                        Settings.ProfileImage = UserData.profilePicture;
 
                         Global.Instance.UserId = Settings.UserId;
                         Global.Instance.Id = Settings.Id;
@@ -560,7 +563,7 @@ namespace PelneFen.ViewModels
                         Global.Instance.Password = Settings.Password;
                         Global.Instance.AgencyCode = Settings.AgencyCode;
                         Global.Instance.UserChannel = Settings.UserChannel;
-                        Global.Instance.UserImgUrl = UserData.profilePicture;
+                        Global.Instance.UserImgUrl = Settings.ProfileImage;
                         Global.Instance.IsLoggedIn = true;
 
                         UserDialogs.Instance.HideLoading();

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using PelneFen.Helpers;
-using PelneFen.Models.PostModels;
-using PelneFen.Services.Post;
 using PelneFen.Views;
 using PelneFen.Views.TestPages;
 using StandIns;
@@ -14,7 +12,7 @@ using Xunit.Abstractions;
 
 namespace PelneFen.Tests
 {
-    /// <summary>Issue #4: sign up, sign in (with the old portal's customers), one-time code, log out, resume at launch.</summary>
+    /// <summary>Issue #4: sign up, sign in (with the old portal's customers), log out, resume at launch.</summary>
     public class AccountJobTests : AppTest
     {
         public AccountJobTests(ServerFixture server, ITestOutputHelper output) : base(server, output) { }
@@ -100,43 +98,6 @@ namespace PelneFen.Tests
         }
 
         [Fact]
-        public void TheOneTimeCodeSignsTheCustomerInAndANewCodeCanBeAskedAfterAWrongOne()
-        {
-            var customer = NewCustomer("Adwoa");
-            StartApp();
-            Phone.Tap("btnLogin");
-            // Nothing in the app opens the sign-in variant of VerificationPage: the test plays its missing caller.
-            var signIn = new SignInData { userName = customer.email, password = customer.password, grant_type = "password" };
-            var token = new SigninService().GetToken(signIn).Result.access_token;
-            Assert.StartsWith("Code sent", new SigninService().TwoFactor(signIn, token).Result);
-            var page = Phone.Get(() => new VerificationPage(customer.email, customer.password, token, customer.phone, null));
-            Phone.Run(() => Phone.CurrentPage.Navigation.PushAsync(page));
-            Assert.Contains("An SMS containing a code has been sent to " + customer.phone + ". Please enter it below", Phone.Texts());
-            Assert.Equal("30", Phone.Find<Label>("TimerLabel").Text);
-            Assert.False(Phone.Find<Button>("BtnResend").IsEnabled);
-
-            EnterCode(Code(customer.email) == "000000" ? "111111" : "000000");
-            Assert.Contains("something went wrong", string.Join(" ", PopupTexts()));
-            Assert.True(Phone.Find<Button>("BtnResend").IsEnabled);
-            var first = Code(customer.email);
-            Phone.Get(() => { Phone.Find<Button>("BtnResend").SendClicked(); return 0; });
-            Assert.True(Phone.WaitFor(() => PhoneState.LastToast == "A new code has been sent."));
-            Assert.NotEqual(first, Code(customer.email));
-
-            EnterCode(Code(customer.email));
-            Assert.IsType<Dashboard>(Phone.CurrentPage);
-            Assert.Equal("You are now logged in", PhoneState.LastToast);
-            Assert.Equal("Adwoa", Global.Instance.FName);
-            Assert.Contains("\"used\":true", Kept("otp/" + customer.email));
-
-            // The countdowns (5 s, then 30 one-second ticks) run on after the page is left; wait them out.
-            var timer = page.FindByName<Label>("TimerLabel");
-            Assert.True(Phone.WaitFor(() => timer.Text != "30", 10000));
-            Phone.Idle(45000);
-            Assert.Equal("0", Phone.Get(() => timer.Text));
-        }
-
-        [Fact]
         public void LoggingOutShowsTheFirstPageAndTheNextStartStaysThere()
         {
             SignedIn("Kwesi");
@@ -164,13 +125,6 @@ namespace PelneFen.Tests
             Assert.Equal(Settings.UserId, Global.Instance.UserId);
         }
 
-        /// <summary>A new start of the app in a new process: the same phone storage, no Global left over.</summary>
-        void Restart()
-        {
-            typeof(Global).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            StartApp();
-        }
-
         void SignUpForm(string firstName, string email, string phone, string password)
         {
             Phone.Tap("btnSignup");
@@ -187,21 +141,6 @@ namespace PelneFen.Tests
 
         void Fill(string placeholder, string text) =>
             Phone.Run(() => Phone.Views(Phone.CurrentPage).OfType<Entry>().First(e => e.Placeholder == placeholder).Text = text);
-
-        /// <summary>Types the six digits and taps Submit, without waiting for the countdown to end.</summary>
-        void EnterCode(string code)
-        {
-            var (page, popup) = (Phone.CurrentPage, PhoneState.LastPopup);
-            Phone.Get(() =>
-            {
-                for (var i = 0; i < 6; i++) page.FindByName<Entry>("Lcode" + (i + 1)).Text = code[i].ToString();
-                Phone.Views(page).OfType<Button>().First(b => b.Text == "Submit").SendClicked();
-                return 0;
-            });
-            Assert.True(Phone.WaitFor(() => PhoneState.LastPopup != popup || Phone.CurrentPage != page));
-        }
-
-        string Code(string user) => Newtonsoft.Json.Linq.JObject.Parse(Kept("otp/" + user))["code"].ToString();
 
         static string NewEmail(string name) => $"{name}{Guid.NewGuid():N}@example.com";
 

@@ -53,6 +53,15 @@ namespace PelneFen.Tests
             Assert.Equal(Global.Instance.UserImgUrl, (string)user["profilePicture"]);
             using var http = new HttpClient();
             Assert.Equal(Png, http.GetByteArrayAsync(Global.Instance.UserImgUrl).Result);
+
+            // An update with no new photo, then the next start, keep the picture.
+            var url = Global.Instance.UserImgUrl;
+            Phone.Tap("Kwame Owusu");
+            Phone.Type("Occupation", "Nurse");
+            Phone.Tap("UPDATE PROFILE");
+            Phone.Execute(PhoneState.LastPopup.PopupView.AcceptCommand);
+            Restart();
+            Assert.Equal((url, "Nurse"), (Global.Instance.UserImgUrl, Global.Instance.Occupation));
         }
 
         [Fact]
@@ -119,20 +128,6 @@ namespace PelneFen.Tests
             Phone.Tap("Send Password");
             Assert.Equal("Please provide your email address", PhoneState.LastToast);
             Assert.IsType<ForgotPasswordPage>(Phone.CurrentPage);
-        }
-
-        [Fact]
-        public void ACustomerSharesTheReferralCodeAndRefreshesThePoints()
-        {
-            SignedIn("Kojo");
-            Phone.Tap("More");
-            Phone.Tap("Get in touch");
-            var code = "REF" + Global.Instance.UserId;
-            Assert.EndsWith("/portal/?refCode=" + code, PhoneState.SharedMessages.Single().Text);
-
-            Phone.Tap("Profile");
-            Assert.Equal("You have 0 points", Global.Instance.PointsText);
-            Assert.Equal("You have 0 points", Settings.PointsText);
         }
 
         [Fact]

@@ -50,6 +50,7 @@ namespace PelneFen.Tests
             SignedIn("Esi");
             Phone.Tap("Travel");
             Phone.Tap("BuyBtn");
+            Assert.Equal(new DateTime(1990, 1, 1), Phone.Find<DatePicker>("Dob").Date);   // the customer's, as the proposal carries it
             Pick("iOSCurrencyPicker", "GHANA CEDIS");
             Pick("iOSCountryPicker", "United Kingdom");
             Pick("iOSRelatPicker", "Spouse");

@@ -5,6 +5,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using PelneFen.CustomControls;
 using PelneFen.Views;
+using Plugin.Permissions.Abstractions;
 using StandIns;
 using Syncfusion.ListView.XForms;
 using Syncfusion.SfPicker.XForms;
@@ -49,7 +50,7 @@ namespace PelneFen.Tests
         }
 
         [Fact]
-        public void AClaimWithASlipOrWithoutAFileShowsWhyAndSendsNothing()
+        public void AClaimWithASlipOrWithoutAFileShowsWhyAndSendsNothingAndOneWithoutStorageAccessGoesWithoutItsFiles()
         {
             SignedIn("Yaw");
             Phone.Tap("ClaimsLabel");
@@ -64,6 +65,15 @@ namespace PelneFen.Tests
             Assert.Equal("Please attach at least one file", PhoneState.LastToast);
             Assert.Null(PhoneState.LastPopup);
             Assert.DoesNotContain(JArray.Parse(Kept("claims")), c => (string)c["clientId"] == Global.Instance.UserId.ToString());
+
+            PhoneState.Permissions[Permission.Storage] = PermissionStatus.Unknown;   // the customer has not answered yet
+            PhoneState.PickedFiles.Enqueue(NewFile("receipt.pdf"));
+            Phone.Tap("Attach Document(s)");
+            Phone.Tap("Send Claim Report");
+            Assert.StartsWith("Access to your device's storage was denied", PhoneState.LastAlert);
+            Assert.Null(PhoneState.LoadingText);
+            var claim = JArray.Parse(Kept("claims")).Single(c => (string)c["clientId"] == Global.Instance.UserId.ToString());
+            Assert.DoesNotContain(JArray.Parse(Kept("claimdocs")), d => (int)d["claimId"] == (int)claim["id"]);
         }
 
         [Fact]

@@ -75,6 +75,13 @@ namespace PelneFen.Tests
 
         protected void StartApp() => Phone.Start(Server.Root, data);
 
+        /// <summary>A new start of the app in a new process: the same phone storage, no Global left over.</summary>
+        protected void Restart()
+        {
+            typeof(Global).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            StartApp();
+        }
+
         /// <summary>A customer the sign-in server holds, registered the way the app's sign-up posts it.</summary>
         protected (string email, string phone, string password) NewCustomer(string firstName = "Ama")
         {

@@ -3,6 +3,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using PelneFen.Views;
 using PelneFen.Views.Quotes;
+using PelneFen.Views.TestPages;
 using PelneFen.Views.ToolbarItemsPages;
 using StandIns;
 using Xamarin.Forms;
@@ -76,8 +77,15 @@ namespace PelneFen.Tests
         }
 
         [Fact]
-        public void ACustomerSendsTheirLocationToEmergencyServices()
+        public void ACustomerSendsTheirLocationToEmergencyServicesAndAVisitorStaysOnTheFirstPage()
         {
+            StartApp();
+            PhoneState.Location = new Xamarin.Essentials.Location(5.6037, -0.187);
+            Phone.Tap("Emergency Services");
+            Phone.Tap("SendLocationBtn");
+            Phone.Execute(PhoneState.LastPopup.PopupView.AcceptCommand);
+            Assert.IsType<DetailPage2>(Phone.CurrentPage);
+
             var customer = SignedIn("Esi");
             PhoneState.Location = new Xamarin.Essentials.Location(5.6037, -0.187);
             Phone.Tap("Emergency");

@@ -63,6 +63,9 @@ namespace PelneFen.Tests
             var customer = SignedIn("Kofi");
             BuyNow();
             PayAtCheckout(customer.email, markPaid: false);
+            Phone.Tap("Pay");   // a second try from the same page logs the same pickup branch
+            Back();
+            Assert.Equal(new[] { "RDG", "RDG" }, Json(Kept("paymentlogs")).Where(l => (int?)l.clientId == Global.Instance.UserId).Select(l => (string)l.branch));
             Phone.Tap("Confirm payment");
             Assert.Equal("Payment is still pending", PhoneState.LastToast);
             var policyId = int.Parse(Phone.Find<Label>("PolicyId").Text);
@@ -140,7 +143,7 @@ namespace PelneFen.Tests
 
         string PayPageUrl() => Phone.Get(() => ((UrlWebViewSource)Phone.Find<WebView>("CheckoutView").Source).Url);
 
-        dynamic Invoice(string email) => Json(Kept("invoices")).Single(i => i.customerEmail == email);
+        dynamic Invoice(string email) => Json(Kept("invoices")).Last(i => i.customerEmail == email);
 
         /// <summary>The customer pays the invoice at the payment provider (a test's own call).</summary>
         void MarkPaid(string email)

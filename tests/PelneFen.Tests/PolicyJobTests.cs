@@ -69,6 +69,7 @@ namespace PelneFen.Tests
 
             Phone.Tap("Policy Details");
             Assert.Contains($"Policy No: {polNo}", PhoneState.LastAlert);
+            Assert.Contains($"Premium: GHS {(decimal)Policy(id)["premBc"]:N2}", PhoneState.LastAlert);   // in the cedis it is kept in
             Phone.Tap("Schedule");
             Phone.Tap("Certificate");
             Assert.Equal(new[] { $"{Server.Root}mobilewebserviceV2/PolicySchedule/MotorSchedule/{id}", $"{Server.Root}mobilewebserviceV2/PolicySchedule/MotorCertificate/{id}" },
@@ -87,6 +88,7 @@ namespace PelneFen.Tests
             var uuid = Global.Instance.UserId.Value;
             var expired = Lapse(Pay(Underwrite(uuid, "GT 3001-24")));
             var pending = Underwrite(uuid, "GT 3002-24");
+            var token = Checkout(pending);   // the customer tapped FINISH before paying
             var tab = MyPolicies();
 
             TapCard(tab, expired);
@@ -113,6 +115,14 @@ namespace PelneFen.Tests
             Assert.IsType<PaymentPage>(Phone.CurrentPage);
             var kept = JArray.Parse(Kept("policies")).Where(p => (int?)p["clientId"] == uuid && (string)p["insMotorRisk"][0]["regNo"] == "GT 3002-24");
             Assert.Equal("W", (string)Assert.Single(kept)["txtState"]);
+
+            // This page made no invoice: Confirm takes the one logged at the checkout, unpaid ("NEW"), then paid.
+            Phone.Tap("Confirm payment");
+            Assert.Equal(("Payment is still pending", null), (PhoneState.LastToast, PhoneState.LoadingText));
+            Post($"test/invoices/{token}/paid", null);
+            Phone.Tap("Confirm payment");
+            Assert.Contains("Your request was successful", PopupTexts());
+            Assert.Equal("E", (string)Policy(pending)["txtState"]);
         }
 
         [Fact]
@@ -189,6 +199,14 @@ namespace PelneFen.Tests
         /// <summary>Pays the policy's invoice (the test's own call marks it paid) and confirms it: the policy becomes active.</summary>
         int Pay(int id)
         {
+            Post($"test/invoices/{Checkout(id)}/paid", null);
+            Post($"mobilewebserviceV2/api/policy/confirm/CONFIRMED{id}", new JObject());
+            return id;
+        }
+
+        /// <summary>Makes and logs the policy's invoice as the app's Pay does; its pay token.</summary>
+        string Checkout(int id)
+        {
             var policy = Policy(id);
             var token = (string)Post("api/merchant/invoice/create", new JObject
             {
@@ -199,9 +217,7 @@ namespace PelneFen.Tests
             {
                 ["token"] = token, ["polId"] = id, ["clientId"] = policy["clientId"], ["amount"] = policy["premBc"], ["delivYn"] = "N", ["branch"] = "HO"
             });
-            Post($"test/invoices/{token}/paid", null);
-            Post($"mobilewebserviceV2/api/policy/confirm/CONFIRMED{id}", new JObject());
-            return id;
+            return token;
         }
 
         /// <summary>A year passes for the policy (the server's test call): it has run out.</summary>

@@ -25,7 +25,8 @@ namespace PelneFen.Tests
         {
             var customer = NewCustomer();
             StartApp();
-            foreach (var (more, card) in new[] { ("BtnMtMore", typeof(MotorPage)), ("BtnTrMore", typeof(TravelPage)), ("BtnHOMore", typeof(HomeOwnersPage)), ("BtnPAMore", typeof(PersonalAccidentPage)) })
+            var readMore = Phone.Get(() => Phone.Views(Phone.CurrentPage).OfType<Label>().Where(l => l.Text == "Read more").ToList());
+            foreach (var (more, card) in readMore.Zip(new[] { typeof(MotorPage), typeof(TravelPage), typeof(HomeOwnersPage), typeof(PersonalAccidentPage) }))
             {
                 Phone.Tap(more);
                 Assert.IsType(card, Phone.CurrentPage);

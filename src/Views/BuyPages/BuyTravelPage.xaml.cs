@@ -92,9 +92,6 @@ namespace PelneFen.Views.BuyPages
             iOSIssCountryPicker.IsVisible = true;
             RelationshipLabel.IsVisible = false;
             iOSRelatPicker.IsVisible = true;
-            // This replaces the profile date of birth set above; only the label still shows the
-            // profile value.
-            Dob.Date = DateTime.Now;
         }
         public BuyTravelPage(PolicyHead policy, bool edit)
         {

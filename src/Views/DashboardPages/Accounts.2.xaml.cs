@@ -349,7 +349,6 @@ namespace PelneFen.Views.DashboardPages
                 HasShadow = true,
                 BackgroundColor = cardGray,
                 Padding = new Thickness(0, 0, 0, 0),
-                GestureRecognizers = { Tap(TapGestureRecognizer_Tapped) },
                 Content = new Label
                 {
                     Text = "Profile",
@@ -551,7 +550,6 @@ namespace PelneFen.Views.DashboardPages
                 HasShadow = true,
                 BackgroundColor = cardGray,
                 Padding = new Thickness(0, 0, 0, 0),
-                GestureRecognizers = { Tap(Refer_OnTapped) },
                 Content = new Label
                 {
                     Text = "Get in touch",

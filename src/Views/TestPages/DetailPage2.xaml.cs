@@ -97,7 +97,7 @@ namespace PelneFen.Views.TestPages
         }
         async void TravelMore_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new TravelPage());
+            await Navigation.PushPopupAsync(new TravelPage());
         }
         void Motor_OnTapped(object sender, EventArgs e)
         {
@@ -109,7 +109,7 @@ namespace PelneFen.Views.TestPages
         }
         async void MotorMore_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new MotorPage());
+            await Navigation.PushPopupAsync(new MotorPage());
         }
         void PA_OnTapped(object sender, EventArgs e)
         {
@@ -121,7 +121,7 @@ namespace PelneFen.Views.TestPages
         }
         async void PAMore_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new PersonalAccidentPage());
+            await Navigation.PushPopupAsync(new PersonalAccidentPage());
         }
         async void PAQuote_OnTapped(object sender, EventArgs e)
         {
@@ -138,7 +138,7 @@ namespace PelneFen.Views.TestPages
         }
         async void HomeMore_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new HomeOwnersPage());
+            await Navigation.PushPopupAsync(new HomeOwnersPage());
         }
         async void HomeQuote_OnTapped(object sender, EventArgs e)
         {
@@ -155,8 +155,8 @@ namespace PelneFen.Views.TestPages
         }
 
         /// <summary>
-        /// These "More" buttons show the product pages as popups, while the matching tapped
-        /// handlers push the same pages onto the navigation stack.
+        /// These "More" buttons show the product pages as popups, as the matching tapped
+        /// handlers do.
         /// </summary>
         void BtnMtMore_OnClicked(object sender, EventArgs e)
         {
