@@ -98,6 +98,9 @@ namespace PelneFen.ViewModels
                 set(currency.code, (decimal)currency.rate);
         }
 
+        /// <summary>A copy of the form, so that codes written into it leave the names the form shows.</summary>
+        protected static T Copy<T>(T form) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(form));
+
         /// <summary>
         /// Sends a copy of the form, which form gives once the loading sign shows, so the form keeps
         /// the names it shows: send puts the codes in the copy and posts it. A refusal shows the
@@ -109,7 +112,7 @@ namespace PelneFen.ViewModels
             try
             {
                 UserDialogs.Instance.ShowLoading("Please wait...");
-                T copy = JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(form()));
+                T copy = Copy(form());
                 PostReturnJson<TReply> reply = await send(copy);
                 UserDialogs.Instance.HideLoading();
                 if (!reply.state)

@@ -118,7 +118,7 @@ namespace PelneFen.ViewModels
             {
                 UserDialogs.Instance.ShowLoading("Please wait...");
                 // A copy goes out, so the form keeps the names it shows if the customer tries again.
-                MotorPremium proposal = JsonConvert.DeserializeObject<MotorPremium>(JsonConvert.SerializeObject(_motorPremium));
+                MotorPremium proposal = Copy(_motorPremium);
                 proposal.clientId = Global.Instance.UserId;
                 proposal.product = Code(Global.Instance.CoverLov, proposal.product);
                 proposal.riskType = Code(Global.Instance.RiskLov, proposal.riskType);

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Newtonsoft.Json;
 using PelneFen.Helpers;
 using PelneFen.Models;
 using PelneFen.Models.GetModels;
@@ -90,7 +89,7 @@ namespace PelneFen.ViewModels
             {
                 UserDialogs.Instance.ShowLoading("Please wait...");
                 // A copy goes out, so the form keeps the currency name it shows if the customer tries again.
-                TravelPremium proposal = JsonConvert.DeserializeObject<TravelPremium>(JsonConvert.SerializeObject(_travelPremium));
+                TravelPremium proposal = Copy(_travelPremium);
                 proposal.clientId = Global.Instance.UserId;
                 proposal.product = "TV001";
                 if (Global.Instance.CurrencyLov?.data != null)

@@ -218,9 +218,10 @@ namespace PelneFen.ViewModels
 
                 if (Invoice.success)
                 {
-                    // The log is a copy: codes written over the branch names below would
-                    // leave nothing for a second Pay on this page to look up.
-                    var _paymentLogJson = JsonConvert.DeserializeObject<PaymentLogJson>(JsonConvert.SerializeObject(Global.Instance.PaymentLogJson));
+                    // The log is a copy, a local that hides the field bound to the page: codes
+                    // written over the branch names below would leave nothing for a second Pay
+                    // on this page to look up.
+                    var _paymentLogJson = Copy(Global.Instance.PaymentLogJson);
                     if (_paymentLogJson.delivYn == "Y")
                     {
                         _paymentLogJson.branch = string.Empty;
