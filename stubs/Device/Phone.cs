@@ -5,7 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics.Metrics;
+using System.Diagnostics.Tracing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -25,7 +25,7 @@ namespace StandIns
         // One UI thread per process, as on a phone; Xamarin.Forms' own state is process-wide too.
         static readonly UiLoop Loop = new UiLoop();
         static int http;
-        static readonly MeterListener HttpMeter = CountHttpRequests();
+        static readonly HttpRequests HttpCounter = new HttpRequests();
 
         public Application App { get; private set; }
         public readonly List<Dialog> Dialogs = new List<Dialog>();
@@ -235,15 +235,20 @@ namespace StandIns
 
         public void Execute(System.Windows.Input.ICommand command, object parameter = null) => Run(() => command.Execute(parameter));
 
-        static MeterListener CountHttpRequests()
+        // Counts HttpClient sends from start to stop; a send stops only once its reply's body is read, so the
+        // gap before the app's continuation is queued on the UI thread is not taken for idle.
+        class HttpRequests : EventListener
         {
-            var listener = new MeterListener
+            protected override void OnEventSourceCreated(EventSource source)
             {
-                InstrumentPublished = (i, l) => { if (i.Meter.Name == "System.Net.Http" && i.Name == "http.client.active_requests") l.EnableMeasurementEvents(i); }
-            };
-            listener.SetMeasurementEventCallback<long>((i, change, tags, state) => Interlocked.Add(ref http, (int)change));
-            listener.Start();
-            return listener;
+                if (source.Name == "System.Net.Http") EnableEvents(source, EventLevel.Informational);
+            }
+
+            protected override void OnEventWritten(EventWrittenEventArgs e)
+            {
+                if (e.EventName == "RequestStart") Interlocked.Increment(ref http);
+                else if (e.EventName == "RequestStop") Interlocked.Decrement(ref http);
+            }
         }
 
         // IPlatformServices: what Device.* asks of the host.
