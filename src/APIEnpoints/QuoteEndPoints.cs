@@ -2,7 +2,7 @@ namespace PelneFen.APIEnpoints
 {
     internal class QuoteEndPoints
     {
-        private static string Host => ServerSetting.Host("http://192.168.0.102:1000/");
+        private static string Host => ServerSetting.Host("https://eportal.insurer.example/mobilewebserviceV2/");
 
         public static string CustomerQuotesUrl => $"{Host}api/quote/customer";
     }

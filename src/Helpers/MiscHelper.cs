@@ -142,8 +142,7 @@ namespace PelneFen.Helpers
                     Xamarin.Essentials.PhoneDialer.Open(number);
                     break;
                 case Device.iOS:
-                    // The "tel:" URI includes a space before the number.
-                    Device.OpenUri(new Uri("tel: " + number));
+                    Device.OpenUri(new Uri("tel:" + number));
                     break;
             }
         }
@@ -258,10 +257,9 @@ namespace PelneFen.Helpers
             }
             catch (System.Exception e)
             {
-                Console.WriteLine(e);
-                // Logs and rethrows, but as async void the exception reaches the synchronization
+                // Only logged: as async void, a rethrown exception would reach the synchronization
                 // context instead of the caller.
-                throw;
+                Console.WriteLine(e);
             }
         }
 

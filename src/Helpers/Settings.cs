@@ -1,6 +1,7 @@
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using System;
+using Xamarin.Essentials;
 
 namespace PelneFen.Helpers
 {
@@ -119,7 +120,7 @@ namespace PelneFen.Helpers
         {
             get
             {
-                return AppSettings.Contains("UserId");
+                return AppSettings.Contains(UserIdKey);
             }
         }
 
@@ -162,7 +163,11 @@ namespace PelneFen.Helpers
         {
             get => AppSettings.GetValueOrDefault(UserIdKey, UserIdDefault);
 
-            set => AppSettings.AddOrUpdateValue(UserIdKey, value.Value);
+            set
+            {
+                if (value.HasValue) AppSettings.AddOrUpdateValue(UserIdKey, value.Value);
+                else AppSettings.Remove(UserIdKey);
+            }
         }
 
         public static string PAddress
@@ -270,11 +275,15 @@ namespace PelneFen.Helpers
             set => AppSettings.AddOrUpdateValue(AgencyCodeKey, value);
         }
 
+        /// <summary>
+        /// Kept in the device's secure storage, not in the plain app preferences of the other
+        /// settings.
+        /// </summary>
         public static string Password
         {
-            get => AppSettings.GetValueOrDefault(PasswordKey, PasswordKeyDefault);
+            get => SecureStorage.GetAsync(PasswordKey).Result ?? PasswordKeyDefault;
 
-            set => AppSettings.AddOrUpdateValue(PasswordKey, value);
+            set => SecureStorage.SetAsync(PasswordKey, value);
         }
 
         public static string Points
@@ -296,6 +305,7 @@ namespace PelneFen.Helpers
         public static void ClearEverything()
         {
             AppSettings.Clear();
+            SecureStorage.RemoveAll();
         }
 
         /// <summary>
@@ -303,7 +313,8 @@ namespace PelneFen.Helpers
         /// </summary>
         public static void RemoveUserName()
         {
-            AppSettings.Remove("UserId");
+            AppSettings.Remove(UserNameKey);
+            AppSettings.Remove(UserIdKey);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace PelneFen.RestClient
             HttpClient client = new HttpClient();
             HttpContent content = new StringContent(JsonConvert.SerializeObject(t));
             content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
-            var response = await client.PutAsync(WebServiceUrl + id.ToString(), content);
+            var response = await client.PutAsync(WebServiceUrl + "/" + id.ToString(), content);
             // Like PostAsync, this reports only success or failure of the status code.
             return response.IsSuccessStatusCode;
         }
@@ -86,7 +86,7 @@ namespace PelneFen.RestClient
         public async Task<bool> DeleteAsync(int id, T t)
         {
             HttpClient client = new HttpClient();
-            var response = await client.DeleteAsync(WebServiceUrl + id.ToString());
+            var response = await client.DeleteAsync(WebServiceUrl + "/" + id.ToString());
             return response.IsSuccessStatusCode;
         }
     }

@@ -27,7 +27,7 @@ namespace PelneFen.Validation
                 .WithName("Email Address")
                 .EmailAddress()
                 .WithMessage("Please enter a valid email address")
-                .When(a => a.personEmail != string.Empty);
+                .When(a => a.personEmail != string.Empty, ApplyConditionTo.CurrentValidator);
 
             RuleFor(claims => claims.polNo)
                 .NotEmpty()

@@ -12,12 +12,12 @@ namespace PelneFen.Validation
         public HomePremiumValidator()
         {
             RuleFor(homePremium => homePremium.fullName).NotEmpty().WithMessage("Your name is required")
-                                                        .Length(1, 100).WithMessage("Full name");
+                                                        .Length(1, 100).WithName("Full name");
             RuleFor(homePremium => homePremium.phoneNumber).NotEmpty().WithMessage("Your phone number is required")
                                                            .Length(10).WithName("Phone Number");
             RuleFor(homePremium => homePremium.email).NotEmpty().WithMessage("Your email is required")
                                                      .EmailAddress().WithMessage("Please enter a valid email")
-                                                     .When(a=> a.email != string.Empty);
+                                                     .When(a=> a.email != string.Empty, ApplyConditionTo.CurrentValidator);
             RuleFor(homePremium => homePremium.address).NotEmpty().WithMessage("Please provide your postal address");
             RuleFor(homePremium => homePremium.occupation).NotEmpty().WithMessage("Please enter your occupation");
             // Any time after this moment yesterday passes, so at 10:00 a start of 11:00 yesterday

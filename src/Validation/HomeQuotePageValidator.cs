@@ -14,7 +14,7 @@ namespace PelneFen.Validation
         public HomeQuotePageValidator()
         {
             RuleFor(homePremium => homePremium.fullName)
-                .NotEmpty().WithMessage("Your name is required").Length(1, 100).WithMessage("Full name");
+                .NotEmpty().WithMessage("Your name is required").Length(1, 100).WithName("Full name");
 
             RuleFor(homePremium => homePremium.phoneNumber)
                 .NotEmpty().WithMessage("Your phone number is required").WithName("Phone Number").Length(10);
@@ -22,7 +22,7 @@ namespace PelneFen.Validation
             RuleFor(homePremium => homePremium.email)
                 .NotEmpty().WithMessage("Your email is required")
                 .EmailAddress().WithMessage("Please enter a valid email")
-                .When(a => a.email != string.Empty);
+                .When(a => a.email != string.Empty, ApplyConditionTo.CurrentValidator);
 
             RuleFor(homePremium => homePremium.startDate)
                 .NotEmpty().WithMessage("Please select a start date")

@@ -14,7 +14,7 @@ namespace PelneFen.Validation
         public MotorPremiumValidator()
         {
             RuleFor(motorPremium => motorPremium.fullName)
-                .NotEmpty().WithMessage("Your name is required").Length(1, 100).WithMessage("Full name");
+                .NotEmpty().WithMessage("Your name is required").Length(1, 100).WithName("Full name");
 
             RuleFor(motorPremium => motorPremium.phoneNo)
                 .NotEmpty().WithMessage("Your phone number is required").WithName("Phone Number").Length(10);
@@ -22,7 +22,7 @@ namespace PelneFen.Validation
             RuleFor(motorPremium => motorPremium.email)
                 .NotEmpty().WithMessage("Your email is required")
                 .EmailAddress().WithMessage("Please enter a valid email")
-                .When(a => a.email != string.Empty);
+                .When(a => a.email != string.Empty, ApplyConditionTo.CurrentValidator);
 
             RuleFor(motorPremium => motorPremium.occupation)
                 .NotEmpty().WithMessage("Please provide your occupation.");

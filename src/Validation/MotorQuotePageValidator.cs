@@ -13,14 +13,14 @@ namespace PelneFen.Validation
         {
             RuleFor(motorPremium => motorPremium.fullName)
            .NotEmpty().WithMessage("Your name is required")
-           .Length(1, 100).WithMessage("Full name");
+           .Length(1, 100).WithName("Full name");
        RuleFor(motorPremium => motorPremium.phoneNo)
            .NotEmpty().WithMessage("Your phone number is required")
            .Length(10).WithName("Phone Number");
             RuleFor(motorPremium => motorPremium.email)
                .NotEmpty().WithMessage("Your email is required")
                .EmailAddress().WithMessage("Please enter a valid email")
-               .When(a => a.email != string.Empty);
+               .When(a => a.email != string.Empty, ApplyConditionTo.CurrentValidator);
             RuleFor(motorPremium => motorPremium.product).NotEmpty().WithMessage("Please select a product");
             RuleFor(motorPremium => motorPremium.riskType).NotEmpty().WithMessage("Please select a vehicle usage");
             RuleFor(motorPremium => motorPremium.currency).NotEmpty().WithMessage("Please select a currency");

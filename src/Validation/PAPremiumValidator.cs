@@ -20,7 +20,7 @@ namespace PelneFen.Validation
             RuleFor(paPremium => paPremium.email)
                 .NotEmpty().WithMessage("Your email address is required")
                 .EmailAddress().WithMessage("Please enter a valid email")
-                .When(a => a.email != string.Empty);
+                .When(a => a.email != string.Empty, ApplyConditionTo.CurrentValidator);
             RuleFor(paPremium => paPremium.address)
                 .NotEmpty().WithMessage("Please provide your address");
             RuleFor(paPremium => paPremium.occupation)

@@ -18,7 +18,7 @@ namespace PelneFen.Validation
             When(p => p.confirmPassword != string.Empty, () =>
             {
                 RuleFor(p => p.confirmPassword).NotEmpty().WithMessage("Please confirm your new password")
-                    .Matches(q => q.newPassword).WithMessage("Your new passwords do not match");
+                    .Equal(q => q.newPassword).WithMessage("Your new passwords do not match");
             });
 
             // The old password is always required, unlike the two new fields.

@@ -17,7 +17,7 @@ namespace PelneFen.Validation
                 .Length(10).WithMessage("Your phone number should be ten digits");
             // The email rule applies only when the field is not the empty string; a null email
             // still reaches NotEmpty and fails.
-            RuleFor(travelPremium => travelPremium.email).NotEmpty().WithMessage("Please enter your email address").EmailAddress().WithMessage("Please enter a valid email address").When(x => x.email != string.Empty);
+            RuleFor(travelPremium => travelPremium.email).NotEmpty().WithMessage("Please enter your email address").EmailAddress().WithMessage("Please enter a valid email address").When(x => x.email != string.Empty, ApplyConditionTo.CurrentValidator);
             RuleFor(travelPremium => travelPremium.occupation).NotEmpty().WithMessage("Please select your type of occupation");
             RuleFor(travelPremium => travelPremium.country).NotEmpty().WithMessage("Please select destination country");
             RuleFor(travelPremium => travelPremium.currency).NotEmpty().WithMessage("Please select a currency");

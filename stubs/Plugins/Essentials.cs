@@ -1,6 +1,7 @@
 // Stand-in for the members of Xamarin.Essentials the app calls (its package throws off a device): VersionTracking
 // keeps the versions launched in StandIns.PhoneState.DataFolder/versions.json; PhoneDialer records the number;
-// Geolocation answers with PhoneState.Location.
+// Geolocation answers with PhoneState.Location; SecureStorage stands in for the device's keystore with
+// StandIns.PhoneState.DataFolder/securestorage.json, apart from the app's plain settings.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -43,6 +44,26 @@ namespace Xamarin.Essentials
 
         public double Latitude { get; }
         public double Longitude { get; }
+    }
+
+    public static class SecureStorage
+    {
+        const string File = "securestorage.json";
+
+        /// <summary>The value kept under key; null when none is.</summary>
+        public static Task<string> GetAsync(string key) =>
+            Task.FromResult(PhoneState.Load<Dictionary<string, string>>(File).TryGetValue(key, out var value) ? value : null);
+
+        public static Task SetAsync(string key, string value)
+        {
+            if (value == null) throw new ArgumentNullException(nameof(value));
+            var all = PhoneState.Load<Dictionary<string, string>>(File);
+            all[key] = value;
+            PhoneState.Save(File, all);
+            return Task.CompletedTask;
+        }
+
+        public static void RemoveAll() => PhoneState.Save(File, new Dictionary<string, string>());
     }
 
     public static class Geolocation

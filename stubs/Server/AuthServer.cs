@@ -104,10 +104,9 @@ static class AuthServer
             return Results.Json(Reply.Ok(null, "Your password has been changed"));
         });
 
-        // The app puts the email in the query unencoded, so a "+" in it arrives as a space.
         g.MapGet("/api/account/resetpassword", (string email) =>
         {
-            var u = Db.Users.FirstOrDefault(x => Db.Same(x.email, email) || Db.Same(x.email, email?.Replace(' ', '+')));
+            var u = Db.Users.FirstOrDefault(x => Db.Same(x.email, email));
             if (u == null) return Reply.Fail("There is no account with that email");
             var password = RandomNumberGenerator.GetString(PasswordAlphabet, 10);
             Db.SetPassword(u, password);

@@ -71,6 +71,8 @@ namespace PelneFen.Tests
             Assert.True(Global.Instance.IsLoggedIn);
             Assert.Equal(customer.email, Settings.Email);
             Assert.False(string.IsNullOrEmpty(Settings.AccessToken));
+            Assert.Equal(customer.password, Settings.Password);
+            Assert.DoesNotContain(customer.password, System.IO.File.ReadAllText(System.IO.Path.Combine(PhoneState.DataFolder, "settings.json")));
         }
 
         [Fact]

@@ -92,7 +92,7 @@ namespace PelneFen.Tests
             Phone.Tap("More");
             Phone.Tap("Change Password");
             var loadings = PhoneState.Loadings.Count;
-            TypePasswords(customer.password, "newsecret1", "newsecret2");
+            TypePasswords(customer.password, "newsecret1", "newsecret1x");
             Phone.Tap(ButtonShowing("Change Password"));
             Assert.Equal("Your new passwords do not match", PhoneState.LastToast);
             Assert.Equal(loadings, PhoneState.Loadings.Count);
@@ -102,7 +102,7 @@ namespace PelneFen.Tests
         [Fact]
         public void ACustomerResetsTheForgottenPasswordAndSignsInWithTheNewOne()
         {
-            var customer = SignedIn("Abena");
+            var customer = SignedIn("Abena", "+home");
             Phone.Tap("More");
             Phone.Tap("Forgot Password?");
             Assert.Equal(customer.email, Phone.Find<Entry>("ResetEmail").Text);

@@ -30,12 +30,15 @@ namespace PelneFen.Tests
             Phone.Tap("Motor");
             Phone.Tap("BuyBtn");
             FillMotor();
+            Phone.Type("Email", "");
             Phone.Tap("Continue");
+            Assert.Contains("Your email is required", PhoneState.Toasts);
             Assert.Equal("Please enter your vehicle's registration number", PhoneState.LastToast);
             Assert.IsType<BuyMotorPage>(Phone.CurrentPage);
             Assert.Empty(Mine());
 
             Phone.Type("RegNumber", "GT 4321-21");
+            Phone.Type("Email", Global.Instance.UserEmail);
             Phone.Tap("Continue");
             var policy = Assert.Single(Mine());
             AssertAwaitingPayment(policy);
@@ -91,6 +94,11 @@ namespace PelneFen.Tests
             Assert.False(Phone.Get(() => Phone.Find<View>("PaCost").IsVisible));
             Assert.Equal("40000.00", Phone.Find<Label>("RentValue").Text);
             Assert.True(Phone.Get(() => Phone.Find<View>("MortgageCompanyName").IsVisible));
+            Phone.Type("Email", "");
+            Phone.Tap("Continue");
+            Assert.Equal("Your email is required", PhoneState.LastToast);
+            Assert.Empty(Mine());
+            Phone.Type("Email", Global.Instance.UserEmail);
             Phone.Tap("Continue");
             var policy = Assert.Single(Mine());
             AssertAwaitingPayment(policy);

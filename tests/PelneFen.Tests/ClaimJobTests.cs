@@ -52,13 +52,16 @@ namespace PelneFen.Tests
         [Fact]
         public void AClaimWithASlipOrWithoutAFileShowsWhyAndSendsNothingAndOneWithoutStorageAccessGoesWithoutItsFiles()
         {
-            SignedIn("Yaw");
+            var customer = SignedIn("Yaw");
             Phone.Tap("ClaimsLabel");
             Fill("Enter the policy number", "POL-TV-0007");
             PickDateAndDescribe(DateTime.Today, "My luggage was lost");
+            Phone.Type("Email", "");
 
             Phone.Tap("Send Claim Report");
+            Assert.Contains("Please enter your email address", PhoneState.Toasts);
             Assert.Equal("Please select the type of policy for which you are a making a claim", PhoneState.LastToast);
+            Phone.Type("Email", customer.email);
 
             Phone.Run(() => Phone.Find<SfPicker>("ProductPicker").SelectedItem = "TRAVEL");
             Phone.Tap("Send Claim Report");

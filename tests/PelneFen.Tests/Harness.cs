@@ -83,9 +83,9 @@ namespace PelneFen.Tests
         }
 
         /// <summary>A customer the sign-in server holds, registered the way the app's sign-up posts it.</summary>
-        protected (string email, string phone, string password) NewCustomer(string firstName = "Ama")
+        protected (string email, string phone, string password) NewCustomer(string firstName = "Ama", string tag = "")
         {
-            var email = $"{firstName.ToLower()}{Guid.NewGuid().ToString("N").Substring(0, 10)}@example.com";
+            var email = $"{firstName.ToLower()}{tag}{Guid.NewGuid().ToString("N").Substring(0, 10)}@example.com";
             var phone = "02" + Random.Shared.Next(10000000, 99999999);
             using var http = new HttpClient();
             var body = $"{{\"firstName\":\"{firstName}\",\"lastName\":\"Owusu\",\"email\":\"{email}\",\"userName\":\"{email}\",\"phoneNumber\":\"{phone}\"," +
@@ -96,9 +96,9 @@ namespace PelneFen.Tests
         }
 
         /// <summary>Starts the app and signs in as a user does: DetailPage2 → Login → SigninPage; the Dashboard shows.</summary>
-        protected (string email, string phone, string password) SignedIn(string firstName = "Ama")
+        protected (string email, string phone, string password) SignedIn(string firstName = "Ama", string tag = "")
         {
-            var customer = NewCustomer(firstName);
+            var customer = NewCustomer(firstName, tag);
             StartApp();
             SignIn(customer.email, customer.password);
             Assert.True(Phone.CurrentPage is Views.Dashboard, string.Join("\n", StandIns.PhoneState.Toasts) + string.Join("\n", Phone.Errors));

@@ -1,12 +1,12 @@
 namespace PelneFen.APIEnpoints.GET
 {
     /// <summary>
-    /// These share property names with ProductEndpoints but point to a different plain-http host.
-    /// Which one a caller gets depends on the namespace it imports.
+    /// These share property names and the host with ProductEndpoints. Which one a caller gets
+    /// depends on the namespace it imports.
     /// </summary>
     public  class CurrencyEndpoints 
 {
-    private static string Host => ServerSetting.Host("http://192.168.0.102:1000/");
+    private static string Host => ServerSetting.Host("https://eportal.insurer.example/mobilewebserviceV2/");
 
     public static string GetCurrencyUrl
     {

@@ -2,7 +2,7 @@ namespace PelneFen.APIEnpoints.GET
 {
     public   class RiskGetEndpoints 
 {
-    private static string Host => ServerSetting.Host("http://192.168.0.102:1000/");
+    private static string Host => ServerSetting.Host("https://eportal.insurer.example/mobilewebserviceV2/");
 
     public static string RiskLovUrl
     {

@@ -29,9 +29,9 @@ namespace PelneFen.Models.PostModels
 
 
         /// <summary>
-        /// Typed as a Xamarin.Forms binding, not a year value like yearManufacture.
+        /// The year of manufacture, as MotorPremium.yearManufacture carries it.
         /// </summary>
-        public Xamarin.Forms.BindingBase YEAR_MANUFACTURE { get; set; }
+        public string YEAR_MANUFACTURE { get; set; }
         public string REGISTRATION_NUMBER { get; set; }
         public string VEHICLE_MAKE { get; set; }
         public string VEHICLE_MODEL { get; set; }

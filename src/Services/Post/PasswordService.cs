@@ -23,7 +23,7 @@ namespace PelneFen.Services.Post
                 // This goes out as a GET, with the email in the query string rather than in a
                 // request body.
                 return await RestClient<string, Response<object>>.GetSingleAsync(
-                    APIEnpoints.POST.ProductEndpoints.ResetPasswordUrl + "?email=" + email);
+                    APIEnpoints.POST.ProductEndpoints.ResetPasswordUrl + "?email=" + Uri.EscapeDataString(email));
             }
             catch (Exception e)
             {
