@@ -121,11 +121,20 @@ namespace PelneFen
         }
 
         /// <summary>
-        /// Drops the sign-in flags, any pending quote and underwriting, cached policies, claims,
-        /// payment history and lookup lists. The constructor and Logout both call it.
+        /// Drops the customer's id, name, email, password and token, the sign-in flags, any
+        /// pending quote and underwriting, cached policies, claims, payment history and lookup
+        /// lists. The constructor and Logout both call it.
         /// </summary>
         public void Reset()
         {
+            Global.Instance.UserId = null;
+            Global.Instance.Id = null;
+            Global.Instance.UserName = null;
+            Global.Instance.FullName = null;
+            Global.Instance.UserEmail = null;
+            Global.Instance.UserTel = null;
+            Global.Instance.Password = null;
+            Global.Instance.AccessToken = null;
             Global.Instance.IsRegistering = false;
             Global.Instance.Verified = false;
             Global.Instance.IsLoggedIn = false;

@@ -17,7 +17,7 @@ namespace PelneFen
         /// </summary>
         private async void MarineImg_OnTapped(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new MotorPage());
+            await Navigation.PushAsync(new MarinePage());
         }
 
 

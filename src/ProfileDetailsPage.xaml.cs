@@ -115,7 +115,7 @@ namespace PelneFen
             {
                 return _mediaFile.GetStream();
             });
-            var content = new MultipartFormDataContent();
+            using var content = new MultipartFormDataContent();
             // This is a second stream, separate from the one the image uses. The form field name
             // "File" is what the upload endpoint receives. A null Path is sent as an empty file
             // name.
@@ -164,7 +164,7 @@ namespace PelneFen
             {
                 return _mediaFile.GetStream();
             });
-            var content = new MultipartFormDataContent();
+            using var content = new MultipartFormDataContent();
             // The field name and file name rules are the same as for a picked photo.
             content.Add(new StreamContent(_mediaFile.GetStream()), "File", _mediaFile.Path ?? "");
             HttpClient httpClient = new HttpClient();

@@ -15,6 +15,7 @@ namespace PelneFen.Views
     public partial class ClaimsPage : ContentPage
     {
         private MediaFile _mediaFile;
+        private FileData _fileData;
         public ClaimsPage()
         {
             InitializeComponent();
@@ -63,20 +64,35 @@ namespace PelneFen.Views
 
         private async void Button_OnClicked(object sender, EventArgs e)
         {
-            if (_mediaFile == null)
+            if (_mediaFile == null && _fileData == null)
                 return;
 
-            var httpClient = new MultipartFormDataContent
+            try
             {
-                {new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\""}
-            };
-            var client = new HttpClient();
+                using var httpClient = new MultipartFormDataContent();
+                if (_mediaFile != null)
+                    httpClient.Add(new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\"");
+                if (_fileData != null)
+                    httpClient.Add(new StreamContent(_fileData.GetStream()), "\"File\"", $"\"{_fileData.FilePath}\"");
+                using var client = new HttpClient();
 
-            const string url = "http://uploads.example:1000/api/mobileuploads/files";
+                const string url = "https://uploads.example:1000/api/mobileuploads/files";
 
-            await client.PostAsync(url, httpClient);
+                var response = await client.PostAsync(url, httpClient);
+                if (!response.IsSuccessStatusCode)
+                {
+                    await DisplayAlert("Upload", "Your files were not uploaded. Please try again.", "OK");
+                    return;
+                }
 
-            _mediaFile.Dispose();
+                _mediaFile?.Dispose();
+                _mediaFile = null;
+                _fileData = null;
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("Upload", "Your files were not uploaded. Please try again.", "OK");
+            }
         }
 
         private void Picker_OnSelectedIndexChanged(object sender, EventArgs e)
@@ -125,6 +141,7 @@ namespace PelneFen.Views
                     return;
 
                 Filename.Text = fileData.FileName;
+                _fileData = fileData;
 
                 var httpClient = new MultipartFormDataContent
                 {

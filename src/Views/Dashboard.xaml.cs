@@ -372,16 +372,23 @@ namespace PelneFen.Views
                         // From API 
                         UserDialogs.Instance.ShowLoading();
                         // Only a notification whose Title is null reaches here. The id is read
-                        // from CustomData, so such a push must carry an "id" key or this indexer
-                        // throws before HideLoading runs.
-                        var apiNotif = await PelneFen.Services.NotificationService.Instance.GetNotification(notification.CustomData["id"]);
-                        UserDialogs.Instance.HideLoading();
-
-                        // When state is false nothing is shown, so a failed lookup drops the
-                        // notification without telling the user.
-                        if (apiNotif.state)
+                        // from CustomData; a push without an "id" key, or a failed fetch, hides
+                        // the loading overlay and shows nothing.
+                        try
                         {
-                            await Navigation.PushPopupAsync(new NotificationPage(apiNotif.data));
+                            var apiNotif = await PelneFen.Services.NotificationService.Instance.GetNotification(notification.CustomData["id"]);
+                            UserDialogs.Instance.HideLoading();
+
+                            // When state is false nothing is shown, so a failed lookup drops the
+                            // notification without telling the user.
+                            if (apiNotif.state)
+                            {
+                                await Navigation.PushPopupAsync(new NotificationPage(apiNotif.data));
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            UserDialogs.Instance.HideLoading();
                         }
                     }
 

@@ -34,6 +34,7 @@ namespace PelneFen.Tests
             Phone.Type("FirstName", "Kwame");
             Phone.Type("Occupation", "Teacher");
             Phone.Type("Address", "12 Ring Road, Accra");
+            Phone.Run(() => Phone.Find<DatePicker>("DateOfBirth").Date = new DateTime(1990, 1, 31));
             var picture = Path.Combine(PhoneState.DataFolder, "kofi.png");
             File.WriteAllBytes(picture, Png);
             PhoneState.GalleryPhotos.Enqueue(picture);
@@ -57,6 +58,7 @@ namespace PelneFen.Tests
             // An update with no new photo, then the next start, keep the picture.
             var url = Global.Instance.UserImgUrl;
             Phone.Tap("Kwame Owusu");
+            Assert.Equal("31/01/1990", Phone.Find<Entry>("DobLabel").Text);
             Phone.Type("Occupation", "Nurse");
             Phone.Tap("UPDATE PROFILE");
             Phone.Execute(PhoneState.LastPopup.PopupView.AcceptCommand);

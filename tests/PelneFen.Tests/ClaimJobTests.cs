@@ -28,8 +28,11 @@ namespace PelneFen.Tests
             Fill("Enter the policy number", "POL-MP01-0042");
             Phone.Run(() => Phone.Find<SfPicker>("ProductPicker").SelectedItem = "MOTOR COMPREHENSIVE");
             Fill("Enter the vehicle reg. no.", "GR 1234-20");
-            var day = DateTime.Today.AddDays(-2);
-            PickDateAndDescribe(day, "A taxi hit my car at the junction");
+            var day = new DateTime(DateTime.Today.Year - 1, 11, 23);
+            var culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("en-GB");   // a phone that reads dates day first
+            try { PickDateAndDescribe(day, "A taxi hit my car at the junction"); }
+            finally { System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture; }
             foreach (var name in new[] { "police-report.pdf", "photo.jpg", "wrong.txt" }) { PhoneState.PickedFiles.Enqueue(NewFile(name)); Phone.Tap("Attach Document(s)"); }
             var docs = Phone.Find<SfListView>("Docs");
             Phone.Run(() => docs.TapItem(docs.DataSource.DisplayItems[2]));
@@ -56,16 +59,17 @@ namespace PelneFen.Tests
             Phone.Tap("ClaimsLabel");
             Fill("Enter the policy number", "POL-TV-0007");
             PickDateAndDescribe(DateTime.Today, "My luggage was lost");
-            Phone.Type("Email", "");
 
             Phone.Tap("Send Claim Report");
-            Assert.Contains("Please enter your email address", PhoneState.Toasts);
             Assert.Equal("Please select the type of policy for which you are a making a claim", PhoneState.LastToast);
-            Phone.Type("Email", customer.email);
 
             Phone.Run(() => Phone.Find<SfPicker>("ProductPicker").SelectedItem = "TRAVEL");
             Phone.Tap("Send Claim Report");
             Assert.Equal("Please attach at least one file", PhoneState.LastToast);
+            Phone.Type("Email", "");
+            Phone.Tap("Send Claim Report");
+            Assert.Contains("Please enter your email address", PhoneState.Toasts);
+            Phone.Type("Email", customer.email);
             Assert.Null(PhoneState.LastPopup);
             Assert.DoesNotContain(JArray.Parse(Kept("claims")), c => (string)c["clientId"] == Global.Instance.UserId.ToString());
 

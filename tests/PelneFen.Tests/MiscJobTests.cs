@@ -114,6 +114,11 @@ namespace PelneFen.Tests
             Assert.Contains("10% off motor cover this week", Phone.Texts());
             Phone.Tap("CloseBtn");
 
+            PhoneState.ReceivePush(null, null, new Dictionary<string, string>());   // no id to fetch it by
+            Phone.Idle();
+            Assert.Null(PhoneState.LoadingText);
+            Assert.Empty(Phone.Errors);
+
             PhoneState.ReceivePush("Renew today", "Your policy ends soon", null);
             Phone.Idle();
             Assert.Contains("Renew today", Phone.Texts());

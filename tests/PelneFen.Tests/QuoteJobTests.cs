@@ -69,6 +69,9 @@ namespace PelneFen.Tests
             Assert.False(Phone.Find<Entry>("VehicleValue").IsEnabled);
             Assert.Equal(new[] { "Please enter the no. of seats in your vehicle" }, PhoneState.Toasts);
             Assert.Equal(before, Kept("policies"));
+            Phone.Run(() => Phone.Find<DatePicker>("StartDate").Date = DateTime.Today.AddDays(10));
+            Assert.Equal(Phone.Find<DatePicker>("EndDate").Date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture), Phone.Find<Entry>("DpEndLabel").Text);
+            Phone.Run(() => Phone.Find<DatePicker>("StartDate").Date = DateTime.Today);
 
             Phone.Type("SeatingCapacity", "5");
             Phone.Tap("Continue");

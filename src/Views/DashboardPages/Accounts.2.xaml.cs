@@ -397,7 +397,6 @@ namespace PelneFen.Views.DashboardPages
                                 new StackLayout
                                 {
                                     Orientation = StackOrientation.Horizontal,
-                                    InputTransparent = true,
                                     GestureRecognizers = { Tap(EditProfile_OnTapped) },
                                     Children = { profileImg }
                                 },

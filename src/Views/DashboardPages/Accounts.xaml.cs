@@ -165,47 +165,54 @@ namespace PelneFen.Views.DashboardPages
         
         private async void Refer_OnTapped(object sender, EventArgs e)
         {
-            // The loading dialog is hidden only after a reply is parsed; a network failure or a
-            // missing "state" or "data" field throws here and leaves the spinner showing.
+            // A network failure or a reply without a boolean "state" hides the loading dialog and
+            // shows the toast of a refusal.
             UserDialogs.Instance.ShowLoading("Please wait...");
-
-            // A null endpoint becomes an empty string, so the Url is still constructed and the
-            // failure happens at the request instead.
-            var url = new Url(ProductEndpoints.GetReferalCode ?? "");
-            var obj = new Referal
+            try
             {
-                email = Global.Instance.UserEmail,
-                name = Global.Instance.FullName,
-                mobile = Global.Instance.UserTel,
-                platform = Device.RuntimePlatform,
-                uuid = Global.Instance.UserId
-            };
-            
-            JObject res = await url.PostJsonAsync(obj).ReceiveJson<JObject>();
-            // The explicit casts throw if "state" is missing or not a boolean; "data" may be null,
-            // which makes the link end in an empty refCode.
-            var state = (bool) res["state"];
-            var refCode = (string) res["data"];
-            
-            UserDialogs.Instance.HideLoading();
-
-            if (state)
-            {
-                // On platforms without share support the method returns silently, with no message
-                // to the user.
-                if (!CrossShare.IsSupported)
-                    return;
-
-                // The referral code is appended to the link unencoded, so it must already be valid
-                // in a query string.
-                await CrossShare.Current.Share(new ShareMessage
+                // A null endpoint becomes an empty string, so the Url is still constructed and the
+                // failure happens at the request instead.
+                var url = new Url(ProductEndpoints.GetReferalCode ?? "");
+                var obj = new Referal
                 {
-                    Text = "Hello, You can buy your insurance policies from Sample Insurer through their online portal. It is very simple and convenient. Just click this link https://eportal.insurer.example/portal/?refCode="+refCode,
-                    Title = "Sample Insurer"
-                });
+                    email = Global.Instance.UserEmail,
+                    name = Global.Instance.FullName,
+                    mobile = Global.Instance.UserTel,
+                    platform = Device.RuntimePlatform,
+                    uuid = Global.Instance.UserId
+                };
+            
+                JObject res = await url.PostJsonAsync(obj).ReceiveJson<JObject>();
+                // The explicit casts throw if "state" is missing or not a boolean; "data" may be null,
+                // which makes the link end in an empty refCode.
+                var state = (bool) res["state"];
+                var refCode = (string) res["data"];
+            
+                UserDialogs.Instance.HideLoading();
+
+                if (state)
+                {
+                    // On platforms without share support the method returns silently, with no message
+                    // to the user.
+                    if (!CrossShare.IsSupported)
+                        return;
+
+                    // The referral code is appended to the link unencoded, so it must already be valid
+                    // in a query string.
+                    await CrossShare.Current.Share(new ShareMessage
+                    {
+                        Text = "Hello, You can buy your insurance policies from Sample Insurer through their online portal. It is very simple and convenient. Just click this link https://eportal.insurer.example/portal/?refCode="+refCode,
+                        Title = "Sample Insurer"
+                    });
+                }
+                else
+                {
+                    UserDialogs.Instance.Toast("Something went wrong, please try again.");
+                }
             }
-            else
+            catch (Exception)
             {
+                UserDialogs.Instance.HideLoading();
                 UserDialogs.Instance.Toast("Something went wrong, please try again.");
             }
         }
@@ -340,35 +347,42 @@ namespace PelneFen.Views.DashboardPages
         }
         
         /// <summary>
-        /// Refreshes loyalty points. As in Refer_OnTapped, a failed request leaves the loading
-        /// dialog open because nothing catches it.
+        /// Refreshes loyalty points. As in Refer_OnTapped, a failed request hides the loading
+        /// dialog and shows the toast of a refusal.
         /// </summary>
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             UserDialogs.Instance.ShowLoading("Refreshing points, please wait...");
-
-            var url = new Url($"{ProductEndpoints.GetPoints}/{Global.Instance.UserId}");
-            
-            JObject res = await url.GetJsonAsync<JObject>();
-            var state = (bool) res["state"];
-            var points = (string) res["data"];
-            
-            UserDialogs.Instance.HideLoading();
-
-            if (state)
+            try
             {
-                // Both the persisted Settings and the in-memory Global copy are updated, so the
-                // saved and live values stay the same; updating only one would let them drift
-                // apart.
-                Settings.Points = points;
-                // Example: data "120" gives "You have 120 points".
-                Settings.PointsText = $"You have {points} points";
+                var url = new Url($"{ProductEndpoints.GetPoints}/{Global.Instance.UserId}");
+            
+                JObject res = await url.GetJsonAsync<JObject>();
+                var state = (bool) res["state"];
+                var points = (string) res["data"];
+            
+                UserDialogs.Instance.HideLoading();
 
-                Global.Instance.Points = points;
-                Global.Instance.PointsText = $"You have {points} points";
+                if (state)
+                {
+                    // Both the persisted Settings and the in-memory Global copy are updated, so the
+                    // saved and live values stay the same; updating only one would let them drift
+                    // apart.
+                    Settings.Points = points;
+                    // Example: data "120" gives "You have 120 points".
+                    Settings.PointsText = $"You have {points} points";
+
+                    Global.Instance.Points = points;
+                    Global.Instance.PointsText = $"You have {points} points";
+                }
+                else
+                {
+                    UserDialogs.Instance.Toast("Unfortunately, something went wrong.");
+                }
             }
-            else
+            catch (Exception)
             {
+                UserDialogs.Instance.HideLoading();
                 UserDialogs.Instance.Toast("Unfortunately, something went wrong.");
             }
         }

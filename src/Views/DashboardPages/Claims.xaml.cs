@@ -3,6 +3,7 @@ using PelneFen.Helpers;
 using PelneFen.ViewModels;
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -118,10 +119,10 @@ namespace PelneFen.Views.DashboardPages
             var day = (e.NewValue as ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as ObservableCollection<object>)?[2].ToString();
             string monthIndex = DateHelper.GetMonthIndex(month);
-            // Convert.ToDateTime parses with the current culture, so this string only parses as
-            // intended where that culture reads month first.
-            DateTime dt = Convert.ToDateTime($"{monthIndex}/{day}/{year}");
-            DpStartLabel.Text = dt.ToString("MM/dd/yyyy");
+            // Month first with the invariant culture, whatever the device's culture: the label's
+            // binding to Claim.claimDate reads it back the same way.
+            DateTime dt = Convert.ToDateTime($"{monthIndex}/{day}/{year}", CultureInfo.InvariantCulture);
+            DpStartLabel.Text = dt.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             ((ClaimsViewModel)BindingContext).Claim.claimDate = dt;
         }
 
@@ -139,7 +140,7 @@ namespace PelneFen.Views.DashboardPages
             // A default Date means nothing was picked, so the label keeps its text.
             if (Startdate.Date != default)
             {
-                DpStartLabel.Text = Startdate.Date.ToString("MM/dd/yyyy");
+                DpStartLabel.Text = Startdate.Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             }
             DpStartLabel.IsEnabled = false;
             DpStartLabel.IsEnabled = true;

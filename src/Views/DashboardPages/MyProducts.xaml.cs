@@ -212,6 +212,7 @@ namespace PelneFen.Views.DashboardPages
                 {
                     pullToRefresh.IsRefreshing = false;
                     UserDialogs.Instance.Toast("Unfortunately, we couldn't get your policies", TimeSpan.FromSeconds(5));
+                    ProdList.IsVisible = false;
                     NoPoliciesFrame.IsVisible = true;
                 }
             }

@@ -69,7 +69,7 @@ namespace PelneFen.Views.MorePages {
             Email.Text = Global.Instance.UserEmail;
             Address.Text = Global.Instance.PAddress;
             DobLabel.Text =
-                Global.Instance.DOB.ToString("MM/dd/yyyy");
+                Global.Instance.DOB.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             Occupation.Text = Global.Instance.Occupation;
         }
 

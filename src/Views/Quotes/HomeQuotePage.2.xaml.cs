@@ -174,7 +174,7 @@ namespace PelneFen.Views.Quotes
             };
 
             var formGrid = new Grid { RowSpacing = 0 };
-            for (var i = 0; i < 6; i++)
+            for (var i = 0; i < 7; i++)
             {
                 formGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(80) });
             }

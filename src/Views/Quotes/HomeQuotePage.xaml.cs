@@ -51,9 +51,8 @@ namespace PelneFen.Views.Quotes
 
             CurrencyLabel.Text = "GHANA CEDIS";
 
-            // On iOS the native start picker is shown and the label is hidden. The end date has
-            // neither the picker nor the label visible. On other platforms the pickers stay in the
-            // layout but at zero opacity, and the labels show the dates.
+            // On iOS the native pickers are shown and the labels are hidden. On other platforms the
+            // pickers stay in the layout but at zero opacity, and the labels show the dates.
             if (Device.RuntimePlatform == Device.iOS)
             {
                 NavigationPage.SetTitleIcon(this, "star_logo.png");
@@ -61,7 +60,7 @@ namespace PelneFen.Views.Quotes
                 StartDate.IsVisible = true;
 
                 DpEndLabel.IsVisible = false;
-                EndDate.IsVisible = false;
+                EndDate.IsVisible = true;
             }
             else
             {

@@ -224,10 +224,10 @@ namespace PelneFen.Views.Quotes
             var year = (e.NewValue as ObservableCollection<object>)?[1].ToString();
             var month = (e.NewValue as ObservableCollection<object>)?[2].ToString();
             var monthIndex = DateHelper.GetMonthIndex(day);
-            // The label is written here as MM/dd/yyyy, while every other handler writes
-            // DpStartLabel as dd/MM/yyyy with the invariant culture.
-            var firstDate = Convert.ToDateTime(monthIndex+"/"+year+"/"+month);
-            DpStartLabel.Text = firstDate.ToString("MM/dd/yyyy");
+            // Read month first and written as dd/MM/yyyy with the invariant culture, as every other
+            // handler writes DpStartLabel.
+            var firstDate = Convert.ToDateTime(monthIndex+"/"+year+"/"+month, CultureInfo.InvariantCulture);
+            DpStartLabel.Text = firstDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
         
 
@@ -314,9 +314,10 @@ namespace PelneFen.Views.Quotes
         {
             DpStartLabel.Text = StartDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             // Picking a start date resets the end date, so any end date picked earlier is
-            // overwritten.
+            // overwritten. The picker keeps it within its maximum, and the label shows what it
+            // keeps.
             EndDate.Date = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1));
-            DpEndLabel.Text = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            DpEndLabel.Text = EndDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
 
 
@@ -329,7 +330,7 @@ namespace PelneFen.Views.Quotes
         {
             DpStartLabel.Text = StartDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             EndDate.Date = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1));
-            DpEndLabel.Text = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            DpEndLabel.Text = EndDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
 
 

@@ -262,8 +262,8 @@ namespace PelneFen.Views.TestPages
 
         /// <summary>
         /// Shows a push notification as a popup. On Android a missing title leads to the full
-        /// notification being fetched by the "id" custom data entry, so that entry must be present
-        /// or the indexer throws.
+        /// notification being fetched by the "id" custom data entry; without that entry, or when the
+        /// fetch fails, nothing is shown.
         /// </summary>
         async void OnNotificationReceived(object sender, PushNotificationReceivedEventArgs notification)
         {
@@ -272,16 +272,22 @@ namespace PelneFen.Views.TestPages
                 case Device.Android:
                     if (notification.Title == null)
                     {
-                        // The loading overlay is hidden only when the fetch returns; if
-                        // GetNotification throws, HideLoading is skipped and the overlay stays up.
+                        // The loading overlay is hidden when the fetch returns or fails.
                         UserDialogs.Instance.ShowLoading();
-                        NotificationResponse response = await NotificationService.Instance.GetNotification(notification.CustomData["id"]);
-                        UserDialogs.Instance.HideLoading();
-                        // When state is false nothing is shown and the message is dropped
-                        // silently.
-                        if (response.state)
+                        try
                         {
-                            await Navigation.PushPopupAsync(new NotificationPage(response.data));
+                            NotificationResponse response = await NotificationService.Instance.GetNotification(notification.CustomData["id"]);
+                            UserDialogs.Instance.HideLoading();
+                            // When state is false nothing is shown and the message is dropped
+                            // silently.
+                            if (response.state)
+                            {
+                                await Navigation.PushPopupAsync(new NotificationPage(response.data));
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            UserDialogs.Instance.HideLoading();
                         }
                         break;
                     }

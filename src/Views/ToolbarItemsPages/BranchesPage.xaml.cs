@@ -29,7 +29,7 @@ namespace PelneFen.Views.ToolbarItemsPages
 
         private async void TapGestureRecognizer_OnTapped(object sender, EventArgs e)
         {
-           await Navigation.PopModalAsync();
+           await Navigation.PopAsync();
         }
 
         private void BtnDirections_OnClicked(object sender, EventArgs e)
