@@ -339,7 +339,7 @@ namespace PelneFen.ViewModels
                             {
                                 // The whole file is read into memory before the stream closes; the
                                 // bytes, not the stream, are attached, so disposing here is fine.
-                                using (FileStream stream = new FileStream(SelectedFiles[i].FilePath, FileMode.Open))
+                                using (FileStream stream = new FileStream(SelectedFiles[i].FilePath, FileMode.Open, FileAccess.Read))
                                 {
                                     // Each file part is named from the user's full name plus a
                                     // random number from 1 to 19, so two files in one request can

@@ -170,7 +170,8 @@ namespace PelneFen.ViewModels
             catch (Exception e)
             {
                 Console.WriteLine(e);
-                throw;
+                UserDialogs.Instance.HideLoading();
+                PopoutHelper.Instance.ErrorPopup();
             }
         }
        
@@ -207,8 +208,8 @@ namespace PelneFen.ViewModels
                 _invoiceJson.customerEmail = Global.Instance.UserEmail;
                 _invoiceJson.customerMobileNumber = Global.Instance.UserTel;
                 _invoiceJson.customerName = Global.Instance.FullName;
-                _invoiceJson.emailOrMobileNumber = emailOrMobileNumber;
-                _invoiceJson.merchantKey = merchantKey;
+                _invoiceJson.emailOrMobileNumber = MerchantEmail ?? emailOrMobileNumber;
+                _invoiceJson.merchantKey = MerchantKey ?? merchantKey;
                 _invoiceJson.description = $"Policy: {Global.Instance.PolicyName}, Customer: {Global.Instance.PolicyHolderName}, Email: {Global.Instance.PolicyHolderEmail}, Contact: {Global.Instance.PolicyHolderPhone}" ;
                 _invoiceJson.sendInvoice = false;
                 _invoiceJson.orderCode = orderId.ToString();
@@ -249,8 +250,8 @@ namespace PelneFen.ViewModels
                     _paymentLogJson.polId = Global.Instance.Pol_SysId;
                     _paymentLogJson.amount = Convert.ToDecimal(_totalAmount);
                     _paymentLogJson.status = "1";
-                    _paymentLogJson.paymentApiId = PaymentApi == string.Empty ? PaymentApi : Global.Instance.PaymentApi;
-                    _paymentLogJson.deliveryAmount = DeliveryFee == string.Empty ? Convert.ToDecimal(DeliveryFee) : Convert.ToDecimal(Global.Instance.DeliveryFee);
+                    _paymentLogJson.paymentApiId = PaymentApi != string.Empty ? PaymentApi : Global.Instance.PaymentApi;
+                    _paymentLogJson.deliveryAmount = DeliveryFee != string.Empty ? Convert.ToDecimal(DeliveryFee) : Convert.ToDecimal(Global.Instance.DeliveryFee);
 
                     LogPayment = await ps.LogPayment(_paymentLogJson);
                     
@@ -309,8 +310,8 @@ namespace PelneFen.ViewModels
                 UserDialogs.Instance.ShowLoading("Please wait...");
                 PaymentService ps = new PaymentService();
                 _paymentStatusJson.confirmTransaction = true;
-                _paymentStatusJson.emailOrMobileNumber = emailOrMobileNumber;
-                _paymentStatusJson.merchantKey = merchantKey;
+                _paymentStatusJson.emailOrMobileNumber = MerchantEmail ?? emailOrMobileNumber;
+                _paymentStatusJson.merchantKey = MerchantKey ?? merchantKey;
                 // A page that made no invoice of its own confirms the token logged for the policy.
                 _paymentStatusJson.payToken = Invoice.result?.payToken ?? (await PolicyService.CheckPaymentToken(Convert.ToInt32(_policyId), Global.Instance.UserId.Value)).token;
                 PaymentStatus = await ps.CheckPaymentStatus(_paymentStatusJson);
@@ -318,7 +319,9 @@ namespace PelneFen.ViewModels
                 {
                     switch (PaymentStatus.result)
                     {
-                        default: break;
+                        default:
+                            UserDialogs.Instance.HideLoading();
+                            break;
                         case "CONFIRMED":
                             _confirmPayJson.email = Global.Instance.UserEmail;
                             _confirmPayJson.firstName = Global.Instance.FName;
@@ -383,6 +386,11 @@ namespace PelneFen.ViewModels
                     {
                         UserDialogs.Instance.HideLoading();
                         await apm.PushAsync(new PelneFen.Views.VerificationPage(_signInData.userName, _signInData.password, SSignedin.access_token, Global.Instance.UserTel, Global.Instance.UserId, "Payment"), true);
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        PopoutHelper.Instance.ErrorPopup();
                     }
                 }
                 else
@@ -456,6 +464,12 @@ namespace PelneFen.ViewModels
                         UserDialogs.Instance.HideLoading();
                         UserDialogs.Instance.Toast("A new code has been sent.", TimeSpan.FromSeconds(3));
                         CountDown();
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+                        PopoutHelper.Instance.ErrorPopup();
+                        CanRequestCode = true;
                     }
                 }
                 catch (Exception)

@@ -456,8 +456,28 @@ namespace PelneFen.ViewModels
                                                             }
                                                         }
                                                     }
+                                                    else
+                                                    {
+                                                        UserDialogs.Instance.HideLoading();
+                                                        PopoutHelper.Instance.ErrorPopup();
+                                                    }
+                                                }
+                                                else
+                                                {
+                                                    UserDialogs.Instance.HideLoading();
+                                                    PopoutHelper.Instance.ErrorPopup();
                                                 }
                                             }
+                                            else
+                                            {
+                                                UserDialogs.Instance.HideLoading();
+                                                PopoutHelper.Instance.ErrorPopup();
+                                            }
+                                        }
+                                        else
+                                        {
+                                            UserDialogs.Instance.HideLoading();
+                                            PopoutHelper.Instance.ErrorPopup();
                                         }
                                     }
 
@@ -642,6 +662,14 @@ namespace PelneFen.ViewModels
                         UserDialogs.Instance.Toast("A new code has been sent.", TimeSpan.FromSeconds(3));
 
                         CountDown();
+                    }
+                    else
+                    {
+                        UserDialogs.Instance.HideLoading();
+
+                        PopoutHelper.Instance.ErrorPopup();
+
+                        CanRequestCode = true;
                     }
                 }
                 catch (Exception)

@@ -175,7 +175,8 @@ namespace PelneFen.ViewModels
                 SignupService _signs = new SignupService();
                 SigninService _signServ = new SigninService();
 
-                _signupData.gender = SignupData.gender == "Male" ? "M" : "F";
+                // A retry after a refused sign up finds the code written here the first time.
+                _signupData.gender = SignupData.gender == "Male" || SignupData.gender == "M" ? "M" : "F";
                 _signupData.confirmphoneNumber = SignupData.phoneNumber;
                 _signupData.userName = SignupData.email;
                 _signupData.confirmPassword = SignupData.password;
@@ -349,7 +350,22 @@ namespace PelneFen.ViewModels
                                             Application.Current.MainPage = new NavigationPage(new Dashboard());
                                     }
                                 }
+                                else
+                                {
+                                    Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                                    Acr.UserDialogs.UserDialogs.Instance.Alert("We could not log you in. Please login with your email and password");
+                                }
                             }
+                            else
+                            {
+                                Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                                Acr.UserDialogs.UserDialogs.Instance.Alert("We could not log you in. Please login with your email and password");
+                            }
+                        }
+                        else
+                        {
+                            Acr.UserDialogs.UserDialogs.Instance.HideLoading();
+                            Acr.UserDialogs.UserDialogs.Instance.Alert("We could not log you in. Please login with your email and password");
                         }
                     }
                     else

@@ -1,5 +1,7 @@
+using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
+using PelneFen.Helpers;
 using PelneFen.Models.PaymentJson;
 using PelneFen.Services;
 using Xamarin.Forms;
@@ -76,12 +78,20 @@ namespace PelneFen.ViewModels
         {
             IsBusy = true;
 
-            InvoiceResponse = await new PaymentService().CreateInvoice(_invoice);
-            IsBusy = false;
-            string token = InvoiceResponse.result.payToken;
+            try
+            {
+                InvoiceResponse = await new PaymentService().CreateInvoice(_invoice);
+                IsBusy = false;
+                string token = InvoiceResponse.result.payToken;
 
-            var url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "paylive/detailsnew.aspx?pay_token=" + token;
-            Url = url;
+                var url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "paylive/detailsnew.aspx?pay_token=" + token;
+                Url = url;
+            }
+            catch (Exception)
+            {
+                IsBusy = false;
+                PopoutHelper.Instance.ErrorPopup();
+            }
         }
     }
 }

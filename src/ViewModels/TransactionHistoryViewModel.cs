@@ -214,6 +214,7 @@ namespace PelneFen.ViewModels
             {
                 Console.WriteLine(e);
                 IsRefreshing = false;
+                PopoutHelper.Instance.ErrorPopup();
             }
             
         }

@@ -9,7 +9,7 @@ record OldUser(int id, string firstName, string lastName, string fullName, strin
 
 static class Data
 {
-    public const string MerchantEmail = "payments@insurer.example", MerchantKey = "YOUR_MERCHANT_KEY";
+    public const string MerchantEmail = "accounts@insurer.example", MerchantKey = "stand-in-merchant-key";
     // Fees in cedis the app adds to a premium: delivery of the documents and roadside assistance.
     public const decimal DeliveryFee = 20m, RoadsideFee = 50m, ReferralDiscountPercent = 5m;
 

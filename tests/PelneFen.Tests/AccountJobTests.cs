@@ -55,11 +55,16 @@ namespace PelneFen.Tests
             Assert.DoesNotContain(email, Kept("users"));
 
             Phone.Type("Password", "secret12");
+            Phone.Run(() => Phone.Find<SfPicker>("GenderPicker").SelectedItem = "Male");
             Fill("jane.doe@example.com", taken.email);
             Phone.Tap("BtnSignup");
             Assert.IsType<SignupPage>(Phone.CurrentPage);
             Assert.Contains("Your sign up was not successful", string.Join(" ", PopupTexts()));
             Assert.Null(PhoneState.LoadingText);
+
+            Fill("jane.doe@example.com", email);
+            Phone.Tap("BtnSignup");
+            Assert.Equal("M", (string)Newtonsoft.Json.Linq.JArray.Parse(Kept("users")).Single(u => (string)u["email"] == email)["gender"]);
         }
 
         [Fact]

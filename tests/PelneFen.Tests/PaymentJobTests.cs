@@ -55,6 +55,14 @@ namespace PelneFen.Tests
             Assert.Equal("Please provide an address to which we can send your documents", PhoneState.LastToast);
             Assert.IsType<PaymentPage>(Phone.CurrentPage);
             Assert.DoesNotContain(Json(Kept("invoices")), i => i.customerEmail == customer.email);
+
+            Back();
+            Phone.Tap("Continue");
+            PelneFen.APIEnpoints.ServerSetting.Root = "http://127.0.0.1:1/";   // the phone has lost the network
+            try { Phone.Tap("Buy now"); }
+            finally { PelneFen.APIEnpoints.ServerSetting.Root = Server.Root; }
+            Assert.Null(PhoneState.LoadingText);
+            Assert.Contains("Unfortunately, something went wrong. Please try again", PopupTexts());
         }
 
         [Fact]

@@ -210,7 +210,7 @@ namespace PelneFen.Tests
             var policy = Policy(id);
             var token = (string)Post("api/merchant/invoice/create", new JObject
             {
-                ["emailOrMobileNumber"] = "payments@insurer.example", ["merchantKey"] = "YOUR_MERCHANT_KEY", ["amount"] = policy["premBc"],
+                ["emailOrMobileNumber"] = "accounts@insurer.example", ["merchantKey"] = "stand-in-merchant-key", ["amount"] = policy["premBc"],
                 ["orderCode"] = Guid.NewGuid().ToString()
             })["result"]["payToken"];
             Post("mobilewebserviceV2/api/policypayment/log", new JObject
