@@ -30,6 +30,9 @@ namespace PelneFen.Tests
             Phone.Tap("Motor");
             Phone.Tap("BuyBtn");
             FillMotor();
+            Phone.Run(() => Phone.Find<DatePicker>("StartDate").Date = DateTime.Today.AddDays(10));
+            Assert.Equal(Phone.Find<DatePicker>("EndDate").Date.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture), Phone.Find<Entry>("DpEndLabel").Text);
+            Phone.Run(() => Phone.Find<DatePicker>("StartDate").Date = DateTime.Today);
             Phone.Type("Email", "");
             Phone.Tap("Continue");
             Assert.Contains("Your email is required", PhoneState.Toasts);
@@ -81,6 +84,12 @@ namespace PelneFen.Tests
             var policy = Assert.Single(Mine());
             AssertAwaitingPayment(policy);
             Assert.Equal("G1234567", policy.GetProperty("insTravelRisk")[0].GetProperty("passportNo").GetString());
+
+            Phone.Tap("Buy Later");
+            Phone.Tap("My Policies");
+            Phone.Run(() => Phone.Find<SfPullToRefresh>("pullToRefresh").StartRefreshing());
+            Phone.Run(() => Phone.Find<SfListView>("ProdList").TapItem(Phone.Find<SfListView>("ProdList").DataSource.DisplayItems[0]));
+            Assert.Equal(("4 Palm Street, Accra", "1 High Street, London"), Phone.Get(() => (Phone.Find<Editor>("AddressiOS").Text, Phone.Find<Editor>("DestinationAddriOS").Text)));
         }
 
         [Fact]
@@ -90,6 +99,9 @@ namespace PelneFen.Tests
             Phone.Tap("Home");
             Phone.Tap("BuyBtn");
             FillHome();
+            Phone.Type("RebCostVal", "two hundred thousand");
+            Unfocused("RebCostVal", "RebCostVal_OnUnfocused");
+            Phone.Type("RebCostVal", "200000");
             Assert.True(Phone.Get(() => new[] { "RebuildingCost", "ContentsCost", "PublicLiabilityCost", "Rent" }.All(row => Phone.Find<View>(row).IsVisible)));
             Assert.False(Phone.Get(() => Phone.Find<View>("PaCost").IsVisible));
             Assert.Equal("40000.00", Phone.Find<Label>("RentValue").Text);

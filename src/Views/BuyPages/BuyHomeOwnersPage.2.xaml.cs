@@ -32,11 +32,11 @@ namespace PelneFen.Views.BuyPages
             // month/day/year. For example, index 3 with day "14" and year "2024" gives
             // "3/14/2024".
             var monthMonthIndex = DateHelper.GetMonthIndex(selectedItemOne);
-            // Convert.ToDateTime reads this text with the current culture.
-            var formattedDate = Convert.ToDateTime(monthMonthIndex + "/" + selectedItemTwo + "/" + selectedItemThree);
-            // The label shows month first with two-digit month and day, so "3/14/2024" is shown as
-            // "03/14/2024".
-            DpEndLabel.Text = formattedDate.ToString("MM/dd/yyyy");
+            // Convert.ToDateTime reads this text month first with the invariant culture.
+            var formattedDate = Convert.ToDateTime(monthMonthIndex + "/" + selectedItemTwo + "/" + selectedItemThree, CultureInfo.InvariantCulture);
+            // The label shows day first, as the date pickers' handlers write it, so "3/14/2024" is
+            // shown as "14/03/2024".
+            DpEndLabel.Text = formattedDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
 
         void EndDateOk_OnClicked(object sender, EventArgs e)
@@ -420,7 +420,9 @@ namespace PelneFen.Views.BuyPages
             {
                 RebCostVal.Text = "0";
             }
-            RentValue.Text = (Convert.ToDouble(RebCostVal.Text) * 0.2).ToString("F");
+            // Text that is not a number leaves the rent as it was.
+            if (double.TryParse(RebCostVal.Text, out var rebuildingCost))
+                RentValue.Text = (rebuildingCost * 0.2).ToString("F");
         }
 
         void StartDate_OnDateSelected(object sender, DateChangedEventArgs e)

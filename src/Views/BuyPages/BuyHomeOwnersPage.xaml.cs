@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using Syncfusion.SfPicker.XForms;
 using PelneFen.Models.Entities;
@@ -332,16 +333,15 @@ namespace PelneFen.Views.BuyPages
         private void Startdate_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
             // Column 0 is passed to GetMonthIndex and its result leads the string, then
-            // Convert.ToDateTime parses it with the current culture. The part order must match
-            // that culture's date order. If NewValue is not a collection of at least three items,
-            // this throws.
+            // Convert.ToDateTime parses it month first with the invariant culture. If NewValue is
+            // not a collection of at least three items, this throws.
             var day = (e.NewValue as ObservableCollection<object>)?[0].ToString();
             var month = (e.NewValue as ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as ObservableCollection<object>)?[2].ToString();
             var s = PelneFen.Helpers.DateHelper.GetMonthIndex(day);
-            DateTime dt = Convert.ToDateTime($"{s}/{month}/{year}");
-            // The label is always written as MM/dd/yyyy, whatever the picker's format.
-            DpStartLabel.Text = dt.ToString("MM/dd/yyyy");
+            DateTime dt = Convert.ToDateTime($"{s}/{month}/{year}", CultureInfo.InvariantCulture);
+            // The label is written day first, as the date pickers' handlers write it.
+            DpStartLabel.Text = dt.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
 
 

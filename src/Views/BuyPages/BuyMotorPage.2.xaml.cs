@@ -232,6 +232,7 @@ namespace PelneFen.Views.BuyPages
 			PhoneNumber.Text = policy.custPhone;
 			Email.Text = policy.custEmail;
 			Address.Text = policy.address;
+			AddressiOS.Text = policy.address;
 			Occupation.Text = policy.occupation;
 			DpStartLabel.Text = policy.fromDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 			DpEndLabel.Text = policy.toDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
@@ -580,15 +581,16 @@ namespace PelneFen.Views.BuyPages
 			if (startDate > DateTime.Now)
 			{
 				// The end date is moved to one day short of a year after the chosen start, so a
-				// start of 10 March gives an end of 9 March in the next year.
-				endDate = new DateTime(startDate.Year + 1, startDate.Month, startDate.Day);
+				// start of 10 March gives an end of 9 March in the next year (a start of 29
+				// February ends on 27 February).
+				endDate = startDate.AddYears(1);
 				endDate = endDate.AddDays(-1);
 				if (endDate > EndDate.MaximumDate)
 				{
 					// If that end date falls past the picker's maximum (now plus one year less a
-					// day), it is pulled back by a whole year, which keeps the value inside the
-					// picker's range.
-					endDate = endDate.AddYears(-1);
+					// day), it is held at that maximum, which keeps the value inside the picker's
+					// range and after the start.
+					endDate = EndDate.MaximumDate;
 				}
 				EndDate.Date = endDate;
 			}

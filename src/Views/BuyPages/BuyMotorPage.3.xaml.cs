@@ -378,9 +378,10 @@ namespace PelneFen.Views.BuyPages
             DpStartLabel.Text = $"{StartDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
             // The cover runs for one year less a day. For example, a start of 15/03/2024 gives an
             // end of 14/03/2025. For a start of 29/02, AddYears gives 28/02, so the end becomes
-            // 27/02.
+            // 27/02. The picker keeps the end within its maximum, and the label shows what it
+            // keeps.
             EndDate.Date = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1));
-            DpEndLabel.Text = $"{StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
+            DpEndLabel.Text = $"{EndDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
         }
 
         private void EndDate_OnDateSelected(object sender, DateChangedEventArgs e)
@@ -395,7 +396,7 @@ namespace PelneFen.Views.BuyPages
         {
             DpStartLabel.Text = $"{StartDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
             EndDate.Date = StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1));
-            DpEndLabel.Text = $"{StartDate.Date.AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
+            DpEndLabel.Text = $"{EndDate.Date.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)}";
         }
 
         private void EndDate_OnUnfocused(object sender, FocusEventArgs e)

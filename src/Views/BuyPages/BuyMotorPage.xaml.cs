@@ -60,6 +60,7 @@ namespace PelneFen.Views.BuyPages
             Occupation.Text = Global.Instance.Occupation;
             Email.Text = Global.Instance.UserEmail;
             Address.Text = Global.Instance.PAddress;
+            AddressiOS.Text = Global.Instance.PAddress;
             CurrencyLabel.Text = "GHANA CEDIS";
             // These years also feed iOSYearPicker below, so both controls offer the same list.
             ManuYear.ItemsSource = DateHelper.GetManufactureYears();

@@ -55,14 +55,15 @@ namespace PelneFen.Views.BuyPages
 
         public BuyPersonalAccidentPage(Models.PostModels.PAPremium pp)
         {
+            InitializeComponent();
+
+            // The frames exist once InitializeComponent has run.
             if (Device.RuntimePlatform == Device.iOS)
             {
                 NavigationPage.SetTitleIcon(this, "star_logo.png");
                 var frames = new List<Frame> { PersonalDetailsCard, BeneficiaryDetailsCard, OtherDetailsCard, ActivityDetailsCard };
                 Helpers.MiscHelper.Instance.iOSUIChange(false, frames);
             }
-
-            InitializeComponent();
 
             BindingContext = new ViewModels.BuyPAViewModel(Navigation);
             FullName.Text = pp.fullName;
@@ -94,13 +95,13 @@ namespace PelneFen.Views.BuyPages
 
         public BuyPersonalAccidentPage(Models.Entities.PolicyHead policy, bool edit)
         {
+            InitializeComponent();
             if (Device.RuntimePlatform == Device.iOS)
             {
                 NavigationPage.SetTitleIcon(this, "star_logo.png");
                 var frames = new List<Frame> { PersonalDetailsCard, BeneficiaryDetailsCard, OtherDetailsCard, ActivityDetailsCard };
                 Helpers.MiscHelper.Instance.iOSUIChange(false, frames);
             }
-            InitializeComponent();
             BindingContext = new ViewModels.BuyPAViewModel(Navigation);
 
             FullName.Text = policy.custName;
@@ -377,13 +378,14 @@ namespace PelneFen.Views.BuyPages
         {
             // Column 0 of the picker value goes through GetMonthIndex and leads the joined text,
             // then columns 1 and 2 follow, joined as "a/b/c". Convert.ToDateTime reads that text
-            // with the current culture and throws FormatException if it is not a valid date.
+            // month first with the invariant culture and throws FormatException if it is not a
+            // valid date.
             var day = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[0].ToString();
             var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[2].ToString();
             var newMonth = Helpers.DateHelper.GetMonthIndex(day);
-            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year);
-            DpStartLabel.Text = newdate.ToString("MM/dd/yyyy");
+            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
+            DpStartLabel.Text = newdate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void DpEndLabel_OnFocused(object sender, FocusEventArgs e)
@@ -398,8 +400,8 @@ namespace PelneFen.Views.BuyPages
             var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[2].ToString();
             var newMonth = Helpers.DateHelper.GetMonthIndex(day);
-            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year);
-            DpEndLabel.Text = newdate.ToString("MM/dd/yyyy");
+            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
+            DpEndLabel.Text = newdate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace PelneFen.Views.BuyPages
             Occupation.Text = Global.Instance.Occupation;
             Email.Text = Global.Instance.UserEmail;
             Address.Text = Global.Instance.PAddress;
+            AddressiOS.Text = Global.Instance.PAddress;
             // Dates are shown as dd/MM/yyyy with the invariant culture, so the separator does not
             // follow the device locale.
             DpStartLabel.Text = DateTime.Now.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
@@ -111,12 +112,13 @@ namespace PelneFen.Views.BuyPages
             // gets null text.
             Dob.Date = policy.insTravelRisk.FirstOrDefault()?.dob ?? Dob.Date;
             Address.Text = policy.address;
+            AddressiOS.Text = policy.address;
             DpStartLabel.Text = policy.fromDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture); ;
             DpEndLabel.Text = policy.toDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             StartDate.Date = policy.fromDate;
             EndDate.Date = policy.toDate;
-            // These limits are set after the policy dates, so a policy starting in the past still
-            // shows its dates but cannot be re-picked before today.
+            // These limits are set after the policy dates and move a date already past up to
+            // today, so a policy is only ever bought on from today.
             StartDate.MinimumDate = DateTime.Now;
             EndDate.MinimumDate = DateTime.Now;
             EndDate.MaximumDate = DateTime.Now.AddYears(1).Subtract(TimeSpan.FromDays(1));
@@ -127,6 +129,7 @@ namespace PelneFen.Views.BuyPages
             iOSCountryPicker.SelectedItem = policy.insTravelRisk.FirstOrDefault()?.destination;
             DestinationPhone.Text = policy.insTravelRisk.FirstOrDefault()?.desPhone;
             DestinationAddress.Text = policy.insTravelRisk.FirstOrDefault()?.desAddress;
+            DestinationAddriOS.Text = policy.insTravelRisk.FirstOrDefault()?.desAddress;
             PassportNo.Text = policy.insTravelRisk.FirstOrDefault()?.passportNo;
             IssCountryLabel.Text = policy.insTravelRisk.FirstOrDefault()?.issuingCountry;
             iOSIssCountryPicker.Title = policy.insTravelRisk.FirstOrDefault()?.issuingCountry;
@@ -168,6 +171,11 @@ namespace PelneFen.Views.BuyPages
                 iOSIssCountryPicker.IsEnabled = false;
                 iOSCountryPicker.IsEnabled = false;
                 iOSRelatPicker.IsEnabled = false;
+                Dob.IsEnabled = false;
+                StartDate.IsEnabled = false;
+                EndDate.IsEnabled = false;
+                AddressiOS.IsEnabled = false;
+                DestinationAddriOS.IsEnabled = false;
             }
             if (Device.RuntimePlatform == "iOS")
             {
