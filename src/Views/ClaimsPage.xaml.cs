@@ -78,12 +78,8 @@ namespace PelneFen.Views
 
                 const string url = "https://uploads.example:1000/api/mobileuploads/files";
 
-                var response = await client.PostAsync(url, httpClient);
-                if (!response.IsSuccessStatusCode)
-                {
-                    await DisplayAlert("Upload", "Your files were not uploaded. Please try again.", "OK");
-                    return;
-                }
+                // An error status fails the upload as a lost connection does.
+                (await client.PostAsync(url, httpClient)).EnsureSuccessStatusCode();
 
                 _mediaFile?.Dispose();
                 _mediaFile = null;
