@@ -46,31 +46,31 @@ namespace PelneFen.Views.BuyPages
 
 			// The cover code is matched to its display name. If several entries match, the last
 			// one wins. If none match, the label and picker keep their XAML defaults.
-			foreach (var communication in Global.Instance.CoverLov.data)
+			foreach (var cover in Global.Instance.CoverLov.data)
 			{
-				if (mp.product == communication.code)
+				if (mp.product == cover.code)
 				{
-					CoverLabel.Text = communication.name;
-					iOSCoverPicker.Title = communication.name;
-					iOSCoverPicker.SelectedItem = communication.name;
+					CoverLabel.Text = cover.name;
+					iOSCoverPicker.Title = cover.name;
+					iOSCoverPicker.SelectedItem = cover.name;
 				}
 			}
-			foreach (var communication in Global.Instance.RiskLov.data)
+			foreach (var risk in Global.Instance.RiskLov.data)
 			{
-				if (mp.riskType == communication.code)
+				if (mp.riskType == risk.code)
 				{
-					RiskLabel.Text = communication.name;
-					iOSRiskPicker.Title = communication.name;
-					iOSRiskPicker.SelectedItem = communication.name;
+					RiskLabel.Text = risk.name;
+					iOSRiskPicker.Title = risk.name;
+					iOSRiskPicker.SelectedItem = risk.name;
 				}
 			}			
-			foreach (var communication in Global.Instance.CurrencyLov.data)
+			foreach (var currency in Global.Instance.CurrencyLov.data)
 			{
-				if (mp.currency == communication.code)
+				if (mp.currency == currency.code)
 				{
-					CurrencyLabel.Text = communication.name;
-					iOSCurrencyPicker.Title = communication.name;
-					iOSCurrencyPicker.SelectedItem = communication.name;
+					CurrencyLabel.Text = currency.name;
+					iOSCurrencyPicker.Title = currency.name;
+					iOSCurrencyPicker.SelectedItem = currency.name;
 				}
 			}
 
@@ -320,25 +320,25 @@ namespace PelneFen.Views.BuyPages
 			}
 
 			if(Global.Instance.CoverLov != null) {
-				foreach (var communication in Global.Instance.CoverLov.data)
+				foreach (var cover in Global.Instance.CoverLov.data)
 				{
-					if (policy.prdCode == communication.code)
+					if (policy.prdCode == cover.code)
 					{
-						CoverLabel.Text = communication.name;
-						iOSCoverPicker.Title = communication.name;
-                        iOSCoverPicker.SelectedItem = communication.name;
+						CoverLabel.Text = cover.name;
+						iOSCoverPicker.Title = cover.name;
+                        iOSCoverPicker.SelectedItem = cover.name;
 					}
 				}
 			}
 
 			if(Global.Instance.RiskLov != null) {
-				foreach (var communication in Global.Instance.RiskLov.data)
+				foreach (var risk in Global.Instance.RiskLov.data)
 				{
-					if (policy.rskCode == communication.code)
+					if (policy.rskCode == risk.code)
 					{
-						RiskLabel.Text = communication.name;
-						iOSRiskPicker.Title = communication.name;
-                        iOSRiskPicker.SelectedItem = communication.name;
+						RiskLabel.Text = risk.name;
+						iOSRiskPicker.Title = risk.name;
+                        iOSRiskPicker.SelectedItem = risk.name;
 					}
 				}
 			}
