@@ -25,15 +25,15 @@ namespace PelneFen.Views.BuyPages
         {
             // The picker reports three columns in order: month name, day and year. A missing
             // column makes the index lookup throw.
-            var selectedItemOne = (e.NewValue as ObservableCollection<Object>)?[0].ToString();
-            var selectedItemTwo = (e.NewValue as ObservableCollection<Object>)?[1].ToString();
-            var selectedItemThree = (e.NewValue as ObservableCollection<Object>)?[2].ToString();
+            var month = (e.NewValue as ObservableCollection<Object>)?[0].ToString();
+            var day = (e.NewValue as ObservableCollection<Object>)?[1].ToString();
+            var year = (e.NewValue as ObservableCollection<Object>)?[2].ToString();
             // DateHelper turns the month name into its number, so the string built below is
             // month/day/year. For example, index 3 with day "14" and year "2024" gives
             // "3/14/2024".
-            var monthMonthIndex = DateHelper.GetMonthIndex(selectedItemOne);
+            var monthIndex = DateHelper.GetMonthIndex(month);
             // Convert.ToDateTime reads this text month first with the invariant culture.
-            var formattedDate = Convert.ToDateTime(monthMonthIndex + "/" + selectedItemTwo + "/" + selectedItemThree, CultureInfo.InvariantCulture);
+            var formattedDate = Convert.ToDateTime(monthIndex + "/" + day + "/" + year, CultureInfo.InvariantCulture);
             // The label shows day first, as the date pickers' handlers write it, so "3/14/2024" is
             // shown as "14/03/2024".
             DpEndLabel.Text = formattedDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);

@@ -335,11 +335,11 @@ namespace PelneFen.Views.BuyPages
             // Column 0 is passed to GetMonthIndex and its result leads the string, then
             // Convert.ToDateTime parses it month first with the invariant culture. If NewValue is
             // not a collection of at least three items, this throws.
-            var day = (e.NewValue as ObservableCollection<object>)?[0].ToString();
-            var month = (e.NewValue as ObservableCollection<object>)?[1].ToString();
+            var month = (e.NewValue as ObservableCollection<object>)?[0].ToString();
+            var day = (e.NewValue as ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as ObservableCollection<object>)?[2].ToString();
-            var s = PelneFen.Helpers.DateHelper.GetMonthIndex(day);
-            DateTime dt = Convert.ToDateTime($"{s}/{month}/{year}", CultureInfo.InvariantCulture);
+            var monthIndex = PelneFen.Helpers.DateHelper.GetMonthIndex(month);
+            DateTime dt = Convert.ToDateTime($"{monthIndex}/{day}/{year}", CultureInfo.InvariantCulture);
             // The label is written day first, as the date pickers' handlers write it.
             DpStartLabel.Text = dt.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }

@@ -380,11 +380,11 @@ namespace PelneFen.Views.BuyPages
             // then columns 1 and 2 follow, joined as "a/b/c". Convert.ToDateTime reads that text
             // month first with the invariant culture and throws FormatException if it is not a
             // valid date.
-            var day = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[0].ToString();
-            var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
+            var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[0].ToString();
+            var day = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[2].ToString();
-            var newMonth = Helpers.DateHelper.GetMonthIndex(day);
-            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
+            var monthIndex = Helpers.DateHelper.GetMonthIndex(month);
+            var newdate = Convert.ToDateTime(monthIndex + "/" + day + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
             DpStartLabel.Text = newdate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
@@ -396,11 +396,11 @@ namespace PelneFen.Views.BuyPages
 
         private void Enddate_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var day = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[0].ToString();
-            var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
+            var month = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[0].ToString();
+            var day = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[1].ToString();
             var year = (e.NewValue as System.Collections.ObjectModel.ObservableCollection<object>)?[2].ToString();
-            var newMonth = Helpers.DateHelper.GetMonthIndex(day);
-            var newdate = Convert.ToDateTime(newMonth + "/" + month + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
+            var monthIndex = Helpers.DateHelper.GetMonthIndex(month);
+            var newdate = Convert.ToDateTime(monthIndex + "/" + day + "/" + year, System.Globalization.CultureInfo.InvariantCulture);
             DpEndLabel.Text = newdate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
