@@ -105,7 +105,7 @@ namespace PelneFen.Views.BuyPages
             // rebuilding only, 1 adds contents, 2 adds public liability, 3 adds rent and 4 adds
             // PA. An index outside 0–4, including -1 for no selection, leaves the visibility as it
             // was.
-            switch (Convert.ToInt32(CoverPicker.SelectedIndex))
+            switch (CoverPicker.SelectedIndex)
             {
                 case 0:
                     RebuildingCost.IsVisible = true;

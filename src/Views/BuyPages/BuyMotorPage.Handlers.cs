@@ -144,7 +144,7 @@ namespace PelneFen.Views.BuyPages
             // Indexes 0 and 2 ask for a vehicle value and allow an excess. Index 1 has neither.
             // This mapping depends on the order of the cover picker's items and must match
             // IOSCoverPicker_OnUnfocused.
-            switch (Convert.ToInt32(CoverPicker.SelectedIndex))
+            switch (CoverPicker.SelectedIndex)
             {
                 case 0:
                 case 2:

@@ -306,7 +306,7 @@ namespace PelneFen.Views.BuyPages
             // Both quote dates must have values; a null one throws here.
             DateTime firstDate = pt.QH_FROM_DATE.Value;
             // Only whole days count, so a gap of three and a half days gives 3.
-            int NumberOfDays = (int)(pt.QH_TO_DATE.Value - firstDate).Days;
+            int NumberOfDays = (pt.QH_TO_DATE.Value - firstDate).Days;
         }
 
         public BuyTravelPage(POLHEADCHILD pt)
