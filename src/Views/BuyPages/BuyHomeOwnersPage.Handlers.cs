@@ -84,8 +84,7 @@ namespace PelneFen.Views.BuyPages
         void CurrencyPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // The selection arrives as a single string. A non-string value leaves the label empty.
-            var currencyValue = e.NewValue as string;
-            CurrencyLabel.Text = currencyValue;
+            CurrencyLabel.Text = e.NewValue as string;
         }
 
         void CoverLabel_OnFocused(object sender, FocusEventArgs e)

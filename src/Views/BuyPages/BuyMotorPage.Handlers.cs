@@ -109,8 +109,7 @@ namespace PelneFen.Views.BuyPages
 
         private void ManuYear_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            ManuYearLabel.Text = newValue;
+            ManuYearLabel.Text = e.NewValue as string;
         }
 
         private void ManYCancel_OnClicked(object sender, EventArgs e)
@@ -205,8 +204,7 @@ namespace PelneFen.Views.BuyPages
         //risks
         private void RiskPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            RiskLabel.Text = newValue;
+            RiskLabel.Text = e.NewValue as string;
         }
 
         private void RiskCancel_OnClicked(object sender, EventArgs e)
@@ -248,8 +246,7 @@ namespace PelneFen.Views.BuyPages
 
         private void CurrencyPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            CurrencyLabel.Text = newValue;
+            CurrencyLabel.Text = e.NewValue as string;
         }
 
         private void CubicLabel_OnFocused(object sender, FocusEventArgs e)
@@ -260,8 +257,7 @@ namespace PelneFen.Views.BuyPages
 
         private void CubicPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            CubicLabel.Text = newValue;
+            CubicLabel.Text = e.NewValue as string;
         }
 
         private void CubicCancel_OnClicked(object sender, EventArgs e)
@@ -287,8 +283,7 @@ namespace PelneFen.Views.BuyPages
 
         private void MakePicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            MakeLabel.Text = newValue;
+            MakeLabel.Text = e.NewValue as string;
         }
 
         private void MakeCancel_OnClicked(object sender, EventArgs e)
@@ -314,8 +309,7 @@ namespace PelneFen.Views.BuyPages
 
         private void BodyTypePicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var newValue = e.NewValue as string;
-            BodyTypeLabel.Text = newValue;
+            BodyTypeLabel.Text = e.NewValue as string;
         }
 
         private void BodyTypeCancel_OnClicked(object sender, EventArgs e)

@@ -430,8 +430,7 @@ namespace PelneFen.Views.BuyPages
 
         private void CurrencyPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var value = e.NewValue as string;
-            CurrencyLabel.Text = value;
+            CurrencyLabel.Text = e.NewValue as string;
         }
 
         private void WorkLabel_OnFocused(object sender, FocusEventArgs e)

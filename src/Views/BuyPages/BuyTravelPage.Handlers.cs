@@ -163,8 +163,7 @@ namespace PelneFen.Views.BuyPages
 		private void CurrencyPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
 			// The label gets null if the picker's new value is not a string.
-			var selectedItem = e.NewValue as string;
-			CurrencyLabel.Text = selectedItem;
+			CurrencyLabel.Text = e.NewValue as string;
 		}
 
 		private void DestCountryLabel_OnFocused(object sender, FocusEventArgs e)
@@ -190,8 +189,7 @@ namespace PelneFen.Views.BuyPages
 
 		private void DestCountryPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			var selectedItem = e.NewValue as string;
-			DestCountryLabel.Text = selectedItem;
+			DestCountryLabel.Text = e.NewValue as string;
 		}
 
 		private void IssCountryLabel_OnFocused(object sender, FocusEventArgs e)
@@ -202,8 +200,7 @@ namespace PelneFen.Views.BuyPages
 
 		private void IssCountryPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			var selectedItem = e.NewValue as string;
-			IssCountryLabel.Text = selectedItem;
+			IssCountryLabel.Text = e.NewValue as string;
 		}
 
 		private void IssCountryCancel_OnClicked(object sender, EventArgs e)
@@ -223,8 +220,7 @@ namespace PelneFen.Views.BuyPages
 
 		private void RelationshipPicker_OnSelectionChanged(object sender, SelectionChangedEventArgs e)
 		{
-			var selectedItem = e.NewValue as string;
-			RelationshipLabel.Text = selectedItem;
+			RelationshipLabel.Text = e.NewValue as string;
 		}
 
 		private void RelationshipLabel_OnFocused(object sender, FocusEventArgs e)
