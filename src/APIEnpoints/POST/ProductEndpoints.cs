@@ -11,7 +11,7 @@ namespace PelneFen.APIEnpoints.POST
     /// Unlike Host, this has no trailing slash, so a caller appending a path must supply the
     /// leading "/" itself.
     /// </summary>
-    public static string Host_2 => ServerSetting.Host("https://eportal.insurer.example/mobilewebserviceV2");
+    public static string HostWithoutSlash => ServerSetting.Host("https://eportal.insurer.example/mobilewebserviceV2");
     private static string Host_Auth => ServerSetting.Host("https://eportal.insurer.example/eportalauthserver/");
         private static string SlydePay => ServerSetting.Host("https://app.slydepay.com/");
 
