@@ -12,7 +12,7 @@ namespace PelneFen.Services
         /// Never throws: any failure in the post is turned into a response with state false and the
         /// message "Error".
         /// </summary>
-        public async Task<LocationResponse> GetLocation(LocationData data)
+        public async Task<LocationResponse> SendLocation(LocationData data)
         {
             LocationResponse ret;
             try

@@ -15,7 +15,7 @@ namespace PelneFen.Services
     public class PaymentService
     {
 
-        public async Task<ReturnJson<List<PayOptionsJson>>> GetPolicyAsync()
+        public async Task<ReturnJson<List<PayOptionsJson>>> GetPayOptionsAsync()
         {
             return await RESTfulClient<List<PayOptionsJson>>.GetNewAsync(ProductEndpoints.GetPaymentUrl);
         }

@@ -37,7 +37,7 @@ namespace PelneFen.Views
             {
                 UserDialogs.Instance.ShowLoading("Please wait...");
                 var location = await Geolocation.GetLocationAsync();
-                var sent = await new LocationService().GetLocation(new LocationData
+                var sent = await new LocationService().SendLocation(new LocationData
                 {
                     uuid = Global.Instance.UserId,
                     name = $"{Global.Instance.FName} {Global.Instance.LName}".Trim(),
