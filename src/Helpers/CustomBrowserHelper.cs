@@ -33,13 +33,13 @@ namespace PelneFen.Helpers
                     return;
                 }
 
-                var intent = new ShareColor() {R = 237, G = 43, B = 39};
+                var toolbarColor = new ShareColor() {R = 237, G = 43, B = 39};
 
                 var options = new BrowserOptions
                 {
                     ChromeShowTitle = true,
-                    ChromeToolbarColor = intent,
-                    SafariBarTintColor = intent,
+                    ChromeToolbarColor = toolbarColor,
+                    SafariBarTintColor = toolbarColor,
                     UseSafariReaderMode = false,
                     UseSafariWebViewController = true
                 };

@@ -53,16 +53,16 @@ namespace PelneFen.Helpers
         {
             try
             {
-                List<string> manufactureYears = new List<string>();
+                List<string> policyYears = new List<string>();
 
                 int currentYear = DateTime.Now.Year;
 
                 for (int i = currentYear; i <= 2100; i++)
                 {
-                    manufactureYears.Add(currentYear.ToString());
+                    policyYears.Add(currentYear.ToString());
                     currentYear++;
                 }
-                return manufactureYears;
+                return policyYears;
             }
             catch (Exception e)
             {
@@ -79,16 +79,16 @@ namespace PelneFen.Helpers
         {
             try
             {
-                List<string> manufactureYears = new List<string>();
+                List<string> dobYears = new List<string>();
 
                 int currentYear = DateTime.Now.Year - 18;
 
                 for (int i = currentYear; i <= 2100; i++)
                 {
-                    manufactureYears.Add(currentYear.ToString());
+                    dobYears.Add(currentYear.ToString());
                     currentYear++;
                 }
-                return manufactureYears;
+                return dobYears;
             }
             catch (Exception e)
             {

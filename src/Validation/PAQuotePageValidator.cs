@@ -30,10 +30,10 @@ namespace PelneFen.Validation
                 .NotEmpty().WithMessage("Please enter your sum assured");
             RuleFor(paPremium => paPremium.startDate)
                 .NotEmpty().WithMessage("Please select a start date")
-                .GreaterThan(motorPremium => DateTime.Now.AddDays(-1)).WithMessage("Your start date should be from today");
+                .GreaterThan(paPremium => DateTime.Now.AddDays(-1)).WithMessage("Your start date should be from today");
             RuleFor(paPremium => paPremium.endDate)
                 .NotEmpty().WithMessage("Please select an end date")
-                .LessThan(motorPremium => DateTime.Now.AddDays(367)).WithMessage("Your end date cannot be more than 1 year from today")
+                .LessThan(paPremium => DateTime.Now.AddDays(367)).WithMessage("Your end date cannot be more than 1 year from today")
                 .GreaterThan(paPremium => paPremium.startDate).WithMessage("Your end date cannot be your start date or before");
         }
     }

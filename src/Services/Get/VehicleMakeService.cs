@@ -34,11 +34,11 @@ namespace PelneFen.Services.Get
             {
                 return await RestClient<int, Response<makelov>>.GetListAsync(ProductEndpoints.VehicleProductsLovUrl);
             }
-            catch (System.Exception api)
+            catch (System.Exception e)
             {
                 // The message is written to the console, and then the same exception is rethrown
                 // with its original stack.
-                System.Console.WriteLine(api.Message);
+                System.Console.WriteLine(e.Message);
                 throw;
             }
         }
