@@ -104,9 +104,7 @@ namespace PelneFen.Helpers
         /// </summary>
         public static string GetMonth(int monthIndex)
         {
-            var newMonthIndex = monthIndex - 1;
-            var monthText = DateHelper.Months[newMonthIndex];
-            return monthText;
+            return DateHelper.Months[monthIndex - 1];
         }
 
         /// <summary>

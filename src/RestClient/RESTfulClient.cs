@@ -23,8 +23,7 @@ namespace PelneFen.RestClient
             // GetStringAsync throws HttpRequestException on a non-success status, so errors arrive
             // as exceptions and never as a null list.
             var jsonData = await client.GetStringAsync(url);
-            var list = JsonConvert.DeserializeObject<List<T>>(jsonData);
-            return list;
+            return JsonConvert.DeserializeObject<List<T>>(jsonData);
         }
 
         public static async Task<List<T>> GetOneAsync(string url, string id)
@@ -33,8 +32,7 @@ namespace PelneFen.RestClient
             // id is concatenated with no separator, e.g. ".../policies/" + "7" gives
             // ".../policies/7".
             var jsonData = await client.GetStringAsync(url + id);
-            var list = JsonConvert.DeserializeObject<List<T>>(jsonData);
-            return list;
+            return JsonConvert.DeserializeObject<List<T>>(jsonData);
         }
 
         public static async Task<ReturnJson<T>> GetNewAsync(string url)
@@ -42,8 +40,7 @@ namespace PelneFen.RestClient
             HttpClient client = new HttpClient();
             // The reply must be a single ReturnJson object, not an array as GetAsync expects.
             var jsonData = await client.GetStringAsync(url);
-            var list = JsonConvert.DeserializeObject<ReturnJson<T>>(jsonData);
-            return list;
+            return JsonConvert.DeserializeObject<ReturnJson<T>>(jsonData);
         }
 
 
@@ -69,8 +66,7 @@ namespace PelneFen.RestClient
             string result = await response.Content.ReadAsStringAsync();
             // Deserializing to object gives a JObject or JArray for structured JSON, so callers
             // must cast it.
-            object deserialized = JsonConvert.DeserializeObject<object>(result);
-            return deserialized;
+            return JsonConvert.DeserializeObject<object>(result);
         }
 
         public async Task<bool> PutAsync(int id, T t)

@@ -41,8 +41,7 @@ namespace PelneFen.Services.Post
             {
                 // id is appended straight after NewUserDataUrl with no separator, so that endpoint
                 // string must already end where the id begins.
-                var res = await RestClient<string, UpdatedData>.GetSingleAsync(ProductEndpoints.NewUserDataUrl + id);
-                return res;
+                return await RestClient<string, UpdatedData>.GetSingleAsync(ProductEndpoints.NewUserDataUrl + id);
             }
             catch (Exception e)
             {
