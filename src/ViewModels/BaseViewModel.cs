@@ -28,18 +28,12 @@ namespace PelneFen.ViewModels
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public INavigation apm { get; set; }
-
         public INavigation Navigation { get; set; }
 
         public INavigation PageNavigation { get; set; }
 
         /// <summary>The popup the change-password form shows in: the page's own navigation.</summary>
         protected INavigation _changePasswordPopup => Navigation;
-
-        public dynamic apn { get; set; }
-
-        public dynamic APN { get; set; }
 
         public dynamic Validator { get; set; }
 

@@ -127,7 +127,7 @@ namespace PelneFen.ViewModels
         public Command ClaimCommand => _claimCommand ?? (_claimCommand = new Command(async () => await ExecuteClaimCommand()));
         protected async Task ExecuteClaimCommand()
         {
-            ValidationResult result = apn.Validate(_claim);
+            ValidationResult result = Validator.Validate(_claim);
             if (result.IsValid == true)
             {
                 // At least one attachment is required here, though Post also handles an empty list
@@ -245,12 +245,12 @@ namespace PelneFen.ViewModels
         }));
 
         /// <summary>
-        /// apn validates claims and apm keeps the navigation passed in.
+        /// Validator validates claims and Navigation keeps the navigation passed in.
         /// </summary>
         public ClaimsViewModel(INavigation navigation)
         {  
-            apn = new ClaimsPageValidator();
-            apm = navigation;
+            Validator = new ClaimsPageValidator();
+            Navigation = navigation;
             PostCommand = new Command(Post);
         }
 

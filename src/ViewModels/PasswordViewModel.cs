@@ -29,13 +29,13 @@ namespace PelneFen.ViewModels
         private Command _resetPasswordCommand;
 
         /// <summary>
-        /// APN is assigned here, so validation works only on instances built through this
+        /// Validator is assigned here, so validation works only on instances built through this
         /// constructor.
         /// </summary>
         public PasswordViewModel(INavigation navigation)
         {
             Navigation = navigation;
-            APN = new PasswordValidator();
+            Validator = new PasswordValidator();
             MiscHelper.Instance.CheckInternetConnectivity();
         }
 
@@ -129,7 +129,7 @@ namespace PelneFen.ViewModels
         {
             // Validation runs before any network call, so the loading indicator and sign-in are
             // skipped for invalid input.
-            var model = APN.Validate(_changePasswordJson);
+            var model = Validator.Validate(_changePasswordJson);
             if (model.IsValid)
             {
                 await ChangePasswordTask();

@@ -46,7 +46,7 @@ namespace PelneFen.ViewModels
 
         public PayMobileViewModel(Xamarin.Forms.INavigation navigation)
         {
-            apm = navigation;
+            Navigation = navigation;
             PayCommand = new Xamarin.Forms.Command(Pay);
         }
 

@@ -113,8 +113,8 @@ namespace PelneFen.ViewModels
         #region CONSTRUCTOR
         public PaymentViewModel(INavigation navigation, string page = null)
         {
-            this.apm = navigation;
-            apn = new PaymentLogValidation();
+            this.Navigation = navigation;
+            Validator = new PaymentLogValidation();
             if (page == "Verification")
             {
                 CanRequestCode = false;
@@ -177,7 +177,7 @@ namespace PelneFen.ViewModels
        
         protected async Task ExecutePayCommand()
         {
-            var results = apn.Validate(_paymentLogJson);
+            var results = Validator.Validate(_paymentLogJson);
             if (results.IsValid)
             {
                 Global.Instance.PaymentLogJson = _paymentLogJson;
@@ -263,7 +263,7 @@ namespace PelneFen.ViewModels
                             default: break;
                             case Device.Android:
                                 PopoutHelper.Instance.CheckoutPopup();
-                                await apm.PushAsync(new CheckoutPage(Invoice));
+                                await Navigation.PushAsync(new CheckoutPage(Invoice));
                                 break;
                             case Device.iOS:
                                 PopoutHelper.Instance.CheckoutPopupIOS(APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "orderformpage/pay?paytoken=" + Invoice.result.payToken);
@@ -278,7 +278,7 @@ namespace PelneFen.ViewModels
                             default: break;
                             case Device.Android:
                                 PopoutHelper.Instance.CheckoutPopup();
-                                await apm.PushAsync(new CheckoutPage(Invoice));
+                                await Navigation.PushAsync(new CheckoutPage(Invoice));
                                 break;
                             case Device.iOS:
                                 PopoutHelper.Instance.CheckoutPopupIOS(APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "orderformpage/pay?paytoken=" + Invoice.result.payToken);
@@ -385,7 +385,7 @@ namespace PelneFen.ViewModels
                     if (!string.IsNullOrEmpty(token1))
                     {
                         UserDialogs.Instance.HideLoading();
-                        await apm.PushAsync(new PelneFen.Views.VerificationPage(_signInData.userName, _signInData.password, SSignedin.access_token, Global.Instance.UserTel, Global.Instance.UserId, "Payment"), true);
+                        await Navigation.PushAsync(new PelneFen.Views.VerificationPage(_signInData.userName, _signInData.password, SSignedin.access_token, Global.Instance.UserTel, Global.Instance.UserId, "Payment"), true);
                     }
                     else
                     {

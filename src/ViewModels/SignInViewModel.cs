@@ -205,8 +205,8 @@ namespace PelneFen.ViewModels
 
         public SignInViewModel(INavigation navigation, string page = null)
         {
-            apn = new SignInValidator();
-            apm = navigation;
+            Validator = new SignInValidator();
+            Navigation = navigation;
             PostCommand = new Command(Post);
 
             if (page == "Verification")
@@ -222,7 +222,7 @@ namespace PelneFen.ViewModels
 
         protected async Task ExecuteSignInCommand()
         {
-            var results = apn.Validate(_signInData);
+            var results = Validator.Validate(_signInData);
             if (results.IsValid)
             {
                 Post();
@@ -435,7 +435,7 @@ namespace PelneFen.ViewModels
                                                         {
                                                             IsVerifying = false;
 
-                                                            await apm.PopToRootAsync();
+                                                            await Navigation.PopToRootAsync();
 
                                                             Application.Current.MainPage = new NavigationPage(new Dashboard());
                                                             if (!Global.Instance.IsRegistering)
@@ -592,7 +592,7 @@ namespace PelneFen.ViewModels
                         {
                             IsVerifying = false;
 
-                            await apm.PopToRootAsync();
+                            await Navigation.PopToRootAsync();
 
                             Application.Current.MainPage = new NavigationPage(new Dashboard());
                             if (!Global.Instance.IsRegistering)
