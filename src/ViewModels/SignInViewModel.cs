@@ -300,7 +300,7 @@ namespace PelneFen.ViewModels
 
                             UserDialogs.Instance.HideLoading();
 
-                            if (Device.RuntimePlatform == "iOS")
+                            if (Device.RuntimePlatform == Device.iOS)
                             {
                                 IsVerifying = false;
 
@@ -431,7 +431,7 @@ namespace PelneFen.ViewModels
 
                                                         UserDialogs.Instance.HideLoading();
 
-                                                        if (Device.RuntimePlatform == "iOS")
+                                                        if (Device.RuntimePlatform == Device.iOS)
                                                         {
                                                             IsVerifying = false;
 
@@ -588,7 +588,7 @@ namespace PelneFen.ViewModels
 
                         UserDialogs.Instance.HideLoading();
 
-                        if (Device.RuntimePlatform == "iOS")
+                        if (Device.RuntimePlatform == Device.iOS)
                         {
                             IsVerifying = false;
 
