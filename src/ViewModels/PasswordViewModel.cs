@@ -129,8 +129,8 @@ namespace PelneFen.ViewModels
         {
             // Validation runs before any network call, so the loading indicator and sign-in are
             // skipped for invalid input.
-            var model = Validator.Validate(_changePasswordJson);
-            if (model.IsValid)
+            var results = Validator.Validate(_changePasswordJson);
+            if (results.IsValid)
             {
                 await ChangePasswordTask();
             }
@@ -138,9 +138,9 @@ namespace PelneFen.ViewModels
             {
                 // Toasts are shown one after another, 1.5 seconds apart, so with three errors the
                 // last appears about 3 seconds after the first.
-                foreach (var mGroup in model.Errors)
+                foreach (var failure in results.Errors)
                 {
-                    UserDialogs.Instance.Toast(mGroup.ErrorMessage, TimeSpan.FromSeconds(3));
+                    UserDialogs.Instance.Toast(failure.ErrorMessage, TimeSpan.FromSeconds(3));
                     await Task.Delay(1500);
                 }
             }

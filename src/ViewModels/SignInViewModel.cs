@@ -229,9 +229,9 @@ namespace PelneFen.ViewModels
             }
             else
             {
-                foreach (var result in results.Errors)
+                foreach (var failure in results.Errors)
                 {
-                    UserDialogs.Instance.Toast(result.ErrorMessage, TimeSpan.FromSeconds(3));
+                    UserDialogs.Instance.Toast(failure.ErrorMessage, TimeSpan.FromSeconds(3));
 
                     await Task.Delay(1500);
                 }
