@@ -243,7 +243,7 @@ namespace PelneFen.ViewModels
             try
             {
                 SigninService signInService = new SigninService();
-                SignupService signUpservive = new SignupService();
+                SignupService signUpService = new SignupService();
 
                 UserDialogs.Instance.ShowLoading("Please wait...");
 
@@ -369,7 +369,7 @@ namespace PelneFen.ViewModels
                                     _signupData.confirmPassword = _signInData.password;
                                     _signupData.channel = oldUser.data.mscCode;
 
-                                    var registerResult = await signUpservive.Register(_signupData);
+                                    var registerResult = await signUpService.Register(_signupData);
 
                                     if (registerResult.state)
                                     {

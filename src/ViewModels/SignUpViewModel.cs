@@ -172,8 +172,8 @@ namespace PelneFen.ViewModels
             {
                 Acr.UserDialogs.UserDialogs.Instance.ShowLoading("Please wait...");
 
-                SignupService _signs = new SignupService();
-                SigninService _signServ = new SigninService();
+                SignupService signUpService = new SignupService();
+                SigninService signInService = new SigninService();
 
                 // A retry after a refused sign up finds the code written here the first time.
                 _signupData.gender = SignupData.gender == "Male" || SignupData.gender == "M" ? "M" : "F";
@@ -182,30 +182,30 @@ namespace PelneFen.ViewModels
                 _signupData.confirmPassword = SignupData.password;
                 _signupData.clientUrl = "https://eportal.insurer.example";
 
-                SSignedup = await _signs.Register(_signupData);
+                SSignedup = await signUpService.Register(_signupData);
                 if (SSignedup.state)
                 {
                     _signInData.userName = _signupData.userName;
                     _signInData.password = _signupData.password;
                     _signInData.grant_type = "password";
-                    SSignedIn = await _signServ.GetToken(_signInData);
+                    SSignedIn = await signInService.GetToken(_signInData);
                     if (SSignedIn.state)
                     {
-                        UserData = await _signServ.LogIn(_signInData, SSignedIn.access_token);
+                        UserData = await signInService.LogIn(_signInData, SSignedIn.access_token);
                         if (!string.IsNullOrEmpty(UserData?.id)){
                             _signupData.channel = "CUST";
                             _signupData.agencyCode = "";
                             _signupData.uuid = UserData.uuid;
                             _signupData.id = UserData.id;
-                            SSignedup = await _signs.Update(_signupData, SSignedIn.access_token);
+                            SSignedup = await signUpService.Update(_signupData, SSignedIn.access_token);
                             if (SSignedup.succeeded)
                             {
-                                UserData = await _signServ.LogIn(_signInData, SSignedIn.access_token);
+                                UserData = await signInService.LogIn(_signInData, SSignedIn.access_token);
                                 if (!string.IsNullOrEmpty(UserData?.id))
                                 {
                                     if (!string.IsNullOrEmpty(StaffCode))
                                     {
-                                        var logReferral = await _signs.LogStaffReferral(new StaffReferralLog
+                                        var logReferral = await signUpService.LogStaffReferral(new StaffReferralLog
                                         {
                                             code = StaffCode,
                                             referralType = ReferralType.Registration,
