@@ -381,8 +381,8 @@ namespace PelneFen.ViewModels
                 SSignedin = await sis.GetToken(_signInData);
                 if (SSignedin.state)
                 {
-                    string token1 = await sis.TwoFactor(_signInData, SSignedin.access_token);
-                    if (!string.IsNullOrEmpty(token1))
+                    string response = await sis.TwoFactor(_signInData, SSignedin.access_token);
+                    if (!string.IsNullOrEmpty(response))
                     {
                         UserDialogs.Instance.HideLoading();
                         await Navigation.PushAsync(new PelneFen.Views.VerificationPage(_signInData.userName, _signInData.password, SSignedin.access_token, Global.Instance.UserTel, Global.Instance.UserId, "Payment"), true);
@@ -458,8 +458,8 @@ namespace PelneFen.ViewModels
                 SigninService sis = new SigninService();
                 try
                 {
-                    string token1 = await sis.TwoFactor(_signInData, SSignedin.access_token);
-                    if (token1 != string.Empty)
+                    string response = await sis.TwoFactor(_signInData, SSignedin.access_token);
+                    if (response != string.Empty)
                     {
                         UserDialogs.Instance.HideLoading();
                         UserDialogs.Instance.Toast("A new code has been sent.", TimeSpan.FromSeconds(3));

@@ -365,16 +365,16 @@ namespace PelneFen.ViewModels
                     // random number from 1 to 999 and a fixed suffix. For example, "Ann Lee" could
                     // become "Ann_Lee417_profilepic.png". A new stream is opened from the media
                     // file for this upload.
-                    var imgFileTest = await APIEnpoints.POST.ProductEndpoints.ProfilePicUploadUrl.PostMultipartAsync(
+                    var upload = await APIEnpoints.POST.ProductEndpoints.ProfilePicUploadUrl.PostMultipartAsync(
                         mp => mp.AddFile("PROFILE_PIC", _mediaFile.GetStream(), Global.Instance.FullName.Replace(" ", "_") + new Random().Next(1, 1000).ToString() + "_profilepic.png"))
                         .ReceiveJson<PostUserReturnJson<string>>();
 
-                    if (imgFileTest.state)
+                    if (upload.state)
                     {
-                        Console.WriteLine("Profile upload response: " + imgFileTest);
+                        Console.WriteLine("Profile upload response: " + upload);
                         // The server returns a relative path in data, which is appended to the
                         // pictures' base address to form the stored picture URL.
-                        _userInfo.profilePicture = APIEnpoints.ServerSetting.Host("https://portal.insurer.example/webserviceV2") + imgFileTest.data;
+                        _userInfo.profilePicture = APIEnpoints.ServerSetting.Host("https://portal.insurer.example/webserviceV2") + upload.data;
                     }
                     else
                     {
