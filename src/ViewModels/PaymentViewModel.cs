@@ -355,15 +355,13 @@ namespace PelneFen.ViewModels
                 else
                 {
                     UserDialogs.Instance.HideLoading();
-                    PopoutHelper pp = new PopoutHelper();
-                    pp.ErrorPopup();
+                    new PopoutHelper().ErrorPopup();
                 }
             }
             catch (Exception)
             {
                 UserDialogs.Instance.HideLoading();
-                PopoutHelper pp = new PopoutHelper();
-                pp.ErrorPopup();
+                new PopoutHelper().ErrorPopup();
             }
         }
 
@@ -396,15 +394,13 @@ namespace PelneFen.ViewModels
                 else
                 {
                     UserDialogs.Instance.HideLoading();
-                    PopoutHelper pp = new PopoutHelper();
-                    pp.ErrorPopup();
+                    new PopoutHelper().ErrorPopup();
                 }
             }
             catch (Exception)
             {
                 UserDialogs.Instance.HideLoading();
-                PopoutHelper pp = new PopoutHelper();
-                pp.ErrorPopup();
+                new PopoutHelper().ErrorPopup();
             }
         }
         public async Task VCommand()

@@ -346,9 +346,7 @@ namespace PelneFen.ViewModels
                             //User could be an old client, try getting it.
                             _oldUser.emailOrMobile = _signInData.userName;
 
-                            Models.OldUser.OldUserResponse oldUser = new Models.OldUser.OldUserResponse();
-
-                            oldUser = await signInService.CheckUser(_oldUser);
+                            Models.OldUser.OldUserResponse oldUser = await signInService.CheckUser(_oldUser);
 
                             if (oldUser.state)
                             {

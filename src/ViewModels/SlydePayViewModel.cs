@@ -82,10 +82,7 @@ namespace PelneFen.ViewModels
             {
                 InvoiceResponse = await new PaymentService().CreateInvoice(_invoice);
                 IsBusy = false;
-                string token = InvoiceResponse.result.payToken;
-
-                var url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "paylive/detailsnew.aspx?pay_token=" + token;
-                Url = url;
+                Url = APIEnpoints.ServerSetting.Host("https://app.slydepay.com/") + "paylive/detailsnew.aspx?pay_token=" + InvoiceResponse.result.payToken;
             }
             catch (Exception)
             {
