@@ -126,11 +126,11 @@ namespace PelneFen
             // label is updated.
             cvupload.IsVisible = true;
             var response = await httpClient.PostAsync(uri, content);
-            string statusCode = await response.Content.ReadAsStringAsync();
+            string responseBody = await response.Content.ReadAsStringAsync();
             // The response is cut to drop its first two characters and its last one. For example,
             // a 12-character body leaves characters 2 to 10, which is 9 characters. A body shorter
             // than 3 characters makes Substring throw.
-            lRemotePathLabel.Text = statusCode.Substring(2, statusCode.Length - 3);
+            lRemotePathLabel.Text = responseBody.Substring(2, responseBody.Length - 3);
             _mediaFile.Dispose();
 
             ///Update User's Details
@@ -171,10 +171,10 @@ namespace PelneFen
             string uri = "https://eportal.insurer.example/webservice/api/Files/Upload"; 
             cvupload.IsVisible = true;
             var response = await httpClient.PostAsync(uri, content);
-            string statusCode = await response.Content.ReadAsStringAsync();
+            string responseBody = await response.Content.ReadAsStringAsync();
             // The trim rule is the same as in pick_OnTapped: the first two characters and the last
             // one are dropped, and bodies under 3 characters throw.
-            lRemotePathLabel.Text = statusCode.Substring(2, statusCode.Length-3);
+            lRemotePathLabel.Text = responseBody.Substring(2, responseBody.Length-3);
             _mediaFile.Dispose();
 
             ///Update User's Details

@@ -58,8 +58,8 @@ namespace PelneFen.Views
             if (_mediaFile == null)
                 return;
 
-            var httpClient = new MultipartFormDataContent();
-            httpClient.Add(new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\"");
+            var content = new MultipartFormDataContent();
+            content.Add(new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\"");
         }
 
         private async void Button_OnClicked(object sender, EventArgs e)
@@ -69,17 +69,17 @@ namespace PelneFen.Views
 
             try
             {
-                using var httpClient = new MultipartFormDataContent();
+                using var content = new MultipartFormDataContent();
                 if (_mediaFile != null)
-                    httpClient.Add(new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\"");
+                    content.Add(new StreamContent(_mediaFile.GetStream()), "\"File\"", $"\"{_mediaFile.Path}\"");
                 if (_fileData != null)
-                    httpClient.Add(new StreamContent(_fileData.GetStream()), "\"File\"", $"\"{_fileData.FilePath}\"");
+                    content.Add(new StreamContent(_fileData.GetStream()), "\"File\"", $"\"{_fileData.FilePath}\"");
                 using var client = new HttpClient();
 
                 const string url = "https://uploads.example:1000/api/mobileuploads/files";
 
                 // An error status fails the upload as a lost connection does.
-                (await client.PostAsync(url, httpClient)).EnsureSuccessStatusCode();
+                (await client.PostAsync(url, content)).EnsureSuccessStatusCode();
 
                 _mediaFile?.Dispose();
                 _mediaFile = null;
@@ -139,7 +139,7 @@ namespace PelneFen.Views
                 Filename.Text = fileData.FileName;
                 _fileData = fileData;
 
-                var httpClient = new MultipartFormDataContent
+                var content = new MultipartFormDataContent
                 {
                     {
                         new StreamContent(fileData.GetStream()), "\"File\"", $"\"{fileData.FilePath}\""

@@ -173,7 +173,7 @@ namespace PelneFen.Views.DashboardPages
                 // A null endpoint becomes an empty string, so the Url is still constructed and the
                 // failure happens at the request instead.
                 var url = new Url(ProductEndpoints.GetReferalCode ?? "");
-                var obj = new Referal
+                var referral = new Referal
                 {
                     email = Global.Instance.UserEmail,
                     name = Global.Instance.FullName,
@@ -182,7 +182,7 @@ namespace PelneFen.Views.DashboardPages
                     uuid = Global.Instance.UserId
                 };
             
-                JObject res = await url.PostJsonAsync(obj).ReceiveJson<JObject>();
+                JObject res = await url.PostJsonAsync(referral).ReceiveJson<JObject>();
                 // The explicit casts throw if "state" is missing or not a boolean; "data" may be null,
                 // which makes the link end in an empty refCode.
                 var state = (bool) res["state"];

@@ -168,10 +168,10 @@ namespace PelneFen.Views.DashboardPages
 
         private void Docs_OnSelectionChanged(object sender, Syncfusion.ListView.XForms.ItemSelectionChangedEventArgs e)
         {
-            var item = e.AddedItems;
+            var addedItems = e.AddedItems;
             // Expects at least one added item. The index counts within DisplayItems, so it follows
             // the list's current sort and filter.
-            int index = Docs.DataSource.DisplayItems.IndexOf(item[0]);
+            int index = Docs.DataSource.DisplayItems.IndexOf(addedItems[0]);
             selItem.Text = index.ToString();
         }
 

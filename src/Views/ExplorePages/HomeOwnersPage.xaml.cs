@@ -48,7 +48,7 @@ namespace PelneFen.Views.ExplorePages
             }
             catch (Exception ex)
             {
-                var stacktrace = ex.Message;
+                var message = ex.Message;
             }
         }
 

@@ -39,7 +39,7 @@ namespace PelneFen.Views.MorePages
             }
             catch (Exception ex)
             {
-                var dddddd = ex.Message;
+                var message = ex.Message;
             }
         }
 

@@ -174,10 +174,10 @@ namespace PelneFen.Views.PaymentPages
                 // included. For example, premium 200, delivery 50 and roadside 30 give a total of
                 // 280, minus 14, shown as "266.00".
                 var total = delivery + premium + roadside;
-                double percentage = 0.05 * total;
+                double discount = 0.05 * total;
                 // "F" formats with two decimals in the current culture, so this text is not fed
                 // back into the premium; the premium is always read from PremiumAmt2.
-                TotalAmt.Text = ((total) - percentage).ToString("F");
+                TotalAmt.Text = (total - discount).ToString("F");
             }
             else
             {

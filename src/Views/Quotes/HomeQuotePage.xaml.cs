@@ -99,7 +99,7 @@ namespace PelneFen.Views.Quotes
 
         private void PCurrency_OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            var currencyDefaultText = ((Picker)sender).SelectedIndex;
+            var selectedIndex = ((Picker)sender).SelectedIndex;
         }
 
         private void EFName_OnFocused(object sender, FocusEventArgs e)

@@ -220,13 +220,13 @@ namespace PelneFen.Views.Quotes
 
         private void Startdate_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var day = (e.NewValue as ObservableCollection<object>)?[0].ToString();
-            var year = (e.NewValue as ObservableCollection<object>)?[1].ToString();
-            var month = (e.NewValue as ObservableCollection<object>)?[2].ToString();
-            var monthIndex = DateHelper.GetMonthIndex(day);
+            var month = (e.NewValue as ObservableCollection<object>)?[0].ToString();
+            var day = (e.NewValue as ObservableCollection<object>)?[1].ToString();
+            var year = (e.NewValue as ObservableCollection<object>)?[2].ToString();
+            var monthIndex = DateHelper.GetMonthIndex(month);
             // Read month first and written as dd/MM/yyyy with the invariant culture, as every other
             // handler writes DpStartLabel.
-            var firstDate = Convert.ToDateTime(monthIndex+"/"+year+"/"+month, CultureInfo.InvariantCulture);
+            var firstDate = Convert.ToDateTime(monthIndex+"/"+day+"/"+year, CultureInfo.InvariantCulture);
             DpStartLabel.Text = firstDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
         }
         
@@ -351,35 +351,35 @@ namespace PelneFen.Views.Quotes
 
                 UserDialogs.Instance.ShowLoading("Please wait...");
                 var service = new VehicleMakeService();
-                Response<makelov> makelov = new Response<makelov>();
+                Response<makelov> riskLov = new Response<makelov>();
                 ObservableCollection<string> riskNames = new ObservableCollection<string>();
                 var code = "";
                 // The code comes from whichever source matches, the label or the iOS picker.
                 // Because the iOS check runs second, it wins if both match. If neither matches,
                 // the code stays empty and is still sent to the service.
-                foreach (var coverlist in Global.Instance.CoverLov.data)
+                foreach (var cover in Global.Instance.CoverLov.data)
                 {
-                    if (!string.IsNullOrEmpty(CoverLabel.Text) && CoverLabel.Text == coverlist.name)
+                    if (!string.IsNullOrEmpty(CoverLabel.Text) && CoverLabel.Text == cover.name)
                     {
-                        code = coverlist.code;
+                        code = cover.code;
                     }
 
-                    if (iOSCoverPicker.SelectedItem != null && iOSCoverPicker.SelectedItem.ToString() == coverlist.name)
+                    if (iOSCoverPicker.SelectedItem != null && iOSCoverPicker.SelectedItem.ToString() == cover.name)
                     {
-                        code = coverlist.code;
+                        code = cover.code;
                     }
                 }
                 // The lists are only refilled when the response succeeds. On failure the loading
                 // dialog is hidden but the old lists remain and no message is shown.
-                makelov = await service.GetServiceRisksLov(code);
-                if (makelov.state)
+                riskLov = await service.GetServiceRisksLov(code);
+                if (riskLov.state)
                 {
                     // The whole response is stored globally, likely so other screens can look up
                     // usage codes by name.
-                    Global.Instance.RiskLov = makelov;
-                    foreach (var makelovs in makelov.data)
+                    Global.Instance.RiskLov = riskLov;
+                    foreach (var risk in riskLov.data)
                     {
-                        riskNames.Add(makelovs.name);
+                        riskNames.Add(risk.name);
                     }
                     // The same collection instance backs both usage pickers.
                     RiskPicker.ItemsSource = riskNames;
