@@ -247,8 +247,7 @@ namespace PelneFen.Views.Quotes
 
         private void CurrencyPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var text = e.NewValue as string;
-            CurrencyLabel.Text = text;
+            CurrencyLabel.Text = e.NewValue as string;
         }
 
         private void CoverLabel_OnFocused(object sender, FocusEventArgs e)
@@ -266,12 +265,9 @@ namespace PelneFen.Views.Quotes
         /// </summary>
         private void CoverPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var items = e.NewValue as string;
-            CoverLabel.Text = items;
+            CoverLabel.Text = e.NewValue as string;
             // Any index outside 0 to 4 matches no case, so the field visibility stays as it was.
-            var SelectIndex = Convert.ToInt32(CoverPicker.SelectedIndex);
-
-            switch (SelectIndex)
+            switch (CoverPicker.SelectedIndex)
             {
                 case 0:
                     BuildingValue.IsVisible = true;

@@ -29,7 +29,7 @@ namespace PelneFen.Views.Quotes
             DpStartLabel.Text = DateTime.Now.ToString("dd/MM/yyyy",CultureInfo.InvariantCulture); 
             // The end label is one day short of a year after today, so the cover runs exactly one
             // year. For example, a start of 15/03/2024 gives an end of 14/03/2025.
-            DpEndLabel.Text = Convert.ToDateTime(DateTime.Now).AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            DpEndLabel.Text = DateTime.Now.AddYears(1).Subtract(TimeSpan.FromDays(1)).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             StartDate.Date = DateTime.Now;
             // Keep this in step with the end label above and with StartDate_OnDateSelected and
             // StartDate_OnUnfocused, which all use the same start plus one year minus one day
@@ -100,7 +100,7 @@ namespace PelneFen.Views.Quotes
             // excess, while indexes 0 and 2 take both. Any other index leaves the fields as they
             // were. IOSCoverPicker_OnUnfocused repeats this mapping and must be kept in step with
             // it.
-            switch (Convert.ToInt32(CoverPicker.SelectedIndex))
+            switch (CoverPicker.SelectedIndex)
             {
                 case 0:
                     VehicleValue.IsEnabled = true;
@@ -173,8 +173,7 @@ namespace PelneFen.Views.Quotes
 
         private void CurrencyPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            string selectedCurr = e.NewValue as string;
-            CurrencyLabel.Text = selectedCurr;
+            CurrencyLabel.Text = e.NewValue as string;
         }
 
         private void RiskLabel_OnFocused(object sender, FocusEventArgs e)
@@ -193,8 +192,7 @@ namespace PelneFen.Views.Quotes
        
         private void RiskPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            string selectedCover = e.NewValue as string;
-            RiskLabel.Text = selectedCover;
+            RiskLabel.Text = e.NewValue as string;
         }
 
         private void RiskCancel_OnClicked(object sender, EventArgs e)

@@ -108,8 +108,7 @@ namespace PelneFen.Views.Quotes
 
         private void CurrencyPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var currency = e.NewValue as string;
-            CurrencyLabel.Text = currency;
+            CurrencyLabel.Text = e.NewValue as string;
         }
         
         private void DestCountryLabel_OnFocused(object sender, FocusEventArgs e)
@@ -135,8 +134,7 @@ namespace PelneFen.Views.Quotes
 
         private void DestCountryPicker_OnSelectionChanged(object sender, Syncfusion.SfPicker.XForms.SelectionChangedEventArgs e)
         {
-            var country = e.NewValue as string;
-            DestCountryLabel.Text = country;
+            DestCountryLabel.Text = e.NewValue as string;
         }
 
         private void DpLabel_OnFocused(object sender, FocusEventArgs e)
