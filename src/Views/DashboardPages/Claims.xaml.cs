@@ -22,8 +22,8 @@ namespace PelneFen.Views.DashboardPages
             {
                 case Device.iOS:
                     {
-                        var customControls = new System.Collections.Generic.List<Frame>() { ViewFrame, ReportFrame, FormFrame, MainFrame, AttachFrame };
-                        MiscHelper.Instance.iOSUIChange(true, customControls);
+                        var frames = new System.Collections.Generic.List<Frame>() { ViewFrame, ReportFrame, FormFrame, MainFrame, AttachFrame };
+                        MiscHelper.Instance.iOSUIChange(true, frames);
                         iOSProductPicker.IsVisible = true;
                         break;
                     }
