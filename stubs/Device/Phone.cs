@@ -100,7 +100,7 @@ namespace StandIns
         }
 
         /// <summary>Waits until nothing is queued on the UI thread, no HTTP request is open and no async handler
-        /// runs (an async handler that waits for the user counts as idle after 2 s of quiet). False on timeout.</summary>
+        /// runs (an async handler that waits for the user counts as idle after 8 s of quiet, longer than any of its pauses between toasts or polls). False on timeout.</summary>
         public bool Idle(int timeoutMs = 0)
         {
             var end = DateTime.UtcNow.AddMilliseconds(timeoutMs > 0 ? timeoutMs : TimeoutMs);
@@ -109,7 +109,7 @@ namespace StandIns
             {
                 if (Loop.Pending > 0 || http > 0 || Loop.Ran != ran) { ran = Loop.Ran; quiet = DateTime.UtcNow; continue; }
                 var ms = (DateTime.UtcNow - quiet).TotalMilliseconds;
-                if (ms > 50 && Loop.Operations == 0 || ms > 2000) return true;
+                if (ms > 50 && Loop.Operations == 0 || ms > 8000) return true;
             }
             return false;
         }
